@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.Purchasing;
+
+public class Cheat : MonoBehaviour {
+    public static Cheat Instance;
+    public bool ShowLeftMove;
+
+    private void Awake() {
+        Instance = this;
+    }
+}
