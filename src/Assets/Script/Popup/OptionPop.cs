@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Analytics;
 using System;
-using UnityEngine.UI;
 using TMPro;
 
 public class OptionPop : BackClickPop

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using JsonFx.Json;
 
 public class Mytruck
 {
@@ -171,7 +170,7 @@ public class GameManager : MonoBehaviour {
     {
         try
         {
-            const string ntpServer = "time3.google.com";
+            string ntpServer = Environment.GetEnvironmentVariable("NTP_SERVER") ?? "time3.google.com";
 
             // NTP message size - 16 bytes of the digest (RFC 2030)
             var ntpData = new byte[48];

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Text;
 
-public static class PlayerPrefsX {
+public static class SecurityPlayerPrefs {
 
     public static bool SetVector3(string key, Vector3 vector) {
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Facebook.MiniJSON;
-using SampleClassLibrary;
 
 using UnityEngine;
 

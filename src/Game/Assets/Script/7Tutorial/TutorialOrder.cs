@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Facebook.MiniJSON;
-using SampleClassLibrary;
 using System.Collections;
 
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Purchasing;
 
 public class Cheat : MonoBehaviour {
     public static Cheat Instance;

@@ -116,7 +116,7 @@ public class CheatStage : MonoBehaviour {
             GameManager.Instance.m_GameData.SSD_Save(i + 1, test);
         }
 
-        SecurityPlayerPrefs.SetInt("GamePalyFirst", 1);
+        SecurityPlayerPrefs.SetBool("GamePalyFirst", true);
         SecurityPlayerPrefs.SetInt("Login", 0);
         SecurityPlayerPrefs.SetInt("CurrenPart", 0);
         SecurityPlayerPrefs.SetInt("CurrentStage", 0);
@@ -138,11 +138,11 @@ public class CheatStage : MonoBehaviour {
         SecurityPlayerPrefs.SetLong("FreeCoinTime", 0);
         SecurityPlayerPrefs.SetInt("FreeRewardnowindex", 0);
 
-        SecurityPlayerPrefs.SetInt("SpecialPopchk", 0);
+        SecurityPlayerPrefs.SetBool("SpecialPopchk", false);
         for(int i = 0; i < GameManager.Instance.m_GameData.MyItemCnt.Count; i++) {
             SecurityPlayerPrefs.SetInt("MyItem" + i, 0);
         }
-        SecurityPlayerPrefs.SetInt("SpecialPopchk", 0);
+        SecurityPlayerPrefs.SetBool("SpecialPopchk", false);
         SecurityPlayerPrefs.SetInt("Packageitem1buychk", 0);
         SecurityPlayerPrefs.SetInt("Packageitem2buychk", 0);
         SecurityPlayerPrefs.SetInt("Packageitem3buychk", 0);

@@ -1,0 +1,16 @@
+public enum GAMESTATE
+{
+    Appear,
+    Main,
+    WorldMap,
+    ThreeMatch,
+    CarPort,
+}
+
+public enum AchievementType
+{
+    Stage,
+    Star,
+    Combo,
+    Score,
+}

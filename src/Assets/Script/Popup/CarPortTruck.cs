@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The player's truck shown in the car port.
+public class CarPortTruck : MonoBehaviour
+{
+}

@@ -1,0 +1,58 @@
+// Stand-in for NGUI's layout and input controls (UIRoot, UIAnchor, UIInput, UIProgressBar, UITextList), run headless.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIRoot : MonoBehaviour
+{
+    public bool fitWidth;
+    public bool fitHeight;
+}
+
+public class UIAnchor : MonoBehaviour
+{
+    public Vector2 relativeOffset;
+}
+
+public class UIInput : MonoBehaviour
+{
+    public string value { get; set; } = "";
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+    float m_Value;
+
+    public float value
+    {
+        get { return m_Value; }
+        set { m_Value = value < 0f ? 0f : (value > 1f ? 1f : value); }
+    }
+}
+
+// Lines of text shown in textLabel; the oldest drop out past paragraphHistory.
+public class UITextList : MonoBehaviour
+{
+    public UILabel textLabel;
+    public UIProgressBar scrollBar;
+    public int paragraphHistory = 100;
+
+    List<string> m_Paragraphs = new List<string>();
+
+    public void Add(string text)
+    {
+        m_Paragraphs.Add(text);
+        while (m_Paragraphs.Count > paragraphHistory && m_Paragraphs.Count > 0)
+        {
+            m_Paragraphs.RemoveAt(0);
+        }
+        if (textLabel != null)
+        {
+            textLabel.text = string.Join("\n", m_Paragraphs);
+        }
+        // Scrolled to the newest line.
+        if (scrollBar != null)
+        {
+            scrollBar.value = 1f;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+// Stand-in for NGUI's widgets (UIRect, UIWidget, UILabel, UISprite, UIPanel): they hold what a renderer would draw.
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+}
+
+public class UIWidget : UIRect
+{
+}
+
+public class UILabel : UIWidget
+{
+    public string text { get; set; } = "";
+}
+
+public abstract class UIBasicSprite : UIWidget
+{
+    float m_FillAmount = 1f;
+
+    public float fillAmount
+    {
+        get { return m_FillAmount; }
+        set { m_FillAmount = value < 0f ? 0f : (value > 1f ? 1f : value); }
+    }
+}
+
+public class UISprite : UIBasicSprite
+{
+    public string spriteName { get; set; }
+}
+
+public class UIPanel : UIRect
+{
+}

@@ -1,0 +1,177 @@
+// Stand-in for Unity's Transform: hierarchy and positions (rotation and scale are stored, not composed).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        [NonSerialized] internal Transform m_Parent;
+        [NonSerialized] internal List<Transform> m_Children = new List<Transform>();
+        internal Vector3 m_LocalPosition = Vector3.zero;
+        internal Vector3 m_LocalScale = Vector3.one;
+        internal Vector3 m_Euler = Vector3.zero;
+
+        public Transform parent
+        {
+            get { return m_Parent; }
+            set { SetParent(value, true); }
+        }
+
+        public void SetParent(Transform p)
+        {
+            SetParent(p, true);
+        }
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (ReferenceEquals(p, m_Parent))
+                return;
+            for (Transform t = p; t != null; t = t.m_Parent)
+            {
+                if (t == this)
+                {
+                    Debug.LogError("SetParent: cannot parent " + name + " to its own child");
+                    return;
+                }
+            }
+            Vector3 world = position;
+            bool wasActive = m_GameObject.activeInHierarchy;
+            Attach(p);
+            if (worldPositionStays)
+                position = world;
+            if (wasActive != m_GameObject.activeInHierarchy)
+                Engine.RefreshTree(m_GameObject);
+        }
+
+        // moves this transform under p (or to the roots) without messages
+        internal void Attach(Transform p)
+        {
+            if (m_Parent != null)
+                m_Parent.m_Children.Remove(this);
+            else
+                Engine.s_Roots.Remove(m_GameObject);
+            m_Parent = p;
+            if (p != null)
+                p.m_Children.Add(this);
+            else if (!m_GameObject.m_Destroyed)
+                Engine.s_Roots.Add(m_GameObject);
+        }
+
+        public Vector3 position
+        {
+            get { return m_Parent == null ? m_LocalPosition : m_Parent.position + m_LocalPosition; }
+            set { m_LocalPosition = m_Parent == null ? value : value - m_Parent.position; }
+        }
+
+        public Vector3 localPosition
+        {
+            get { return m_LocalPosition; }
+            set { m_LocalPosition = value; }
+        }
+
+        public Vector3 localScale
+        {
+            get { return m_LocalScale; }
+            set { m_LocalScale = value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return m_Euler; }
+            set { m_Euler = value; }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return m_Euler; }
+            set { m_Euler = value; }
+        }
+
+        public Quaternion rotation
+        {
+            get { return Quaternion.Euler(m_Euler); }
+            set { m_Euler = value.eulerAngles; }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return rotation; }
+            set { rotation = value; }
+        }
+
+        public void Rotate(Vector3 eulers)
+        {
+            m_Euler = m_Euler + eulers;
+        }
+
+        public void Rotate(float x, float y, float z)
+        {
+            Rotate(new Vector3(x, y, z));
+        }
+
+        public int childCount { get { return m_Children.Count; } }
+
+        public Transform GetChild(int index)
+        {
+            return m_Children[index];
+        }
+
+        public Transform root
+        {
+            get
+            {
+                Transform t = this;
+                while (t.m_Parent != null)
+                    t = t.m_Parent;
+                return t;
+            }
+        }
+
+        public Transform Find(string n)
+        {
+            Transform t = this;
+            foreach (string part in n.Split('/'))
+            {
+                Transform next = null;
+                foreach (Transform c in t.m_Children)
+                {
+                    if (c.name == part)
+                    {
+                        next = c;
+                        break;
+                    }
+                }
+                if (next == null)
+                    return null;
+                t = next;
+            }
+            return t;
+        }
+
+        public void SetAsLastSibling()
+        {
+            if (m_Parent != null)
+            {
+                m_Parent.m_Children.Remove(this);
+                m_Parent.m_Children.Add(this);
+            }
+            else if (Engine.s_Roots.Remove(m_GameObject))
+            {
+                Engine.s_Roots.Add(m_GameObject);
+            }
+        }
+
+        public void DetachChildren()
+        {
+            foreach (Transform c in m_Children.ToArray())
+                c.SetParent(null, true);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return m_Children.ToArray().GetEnumerator();
+        }
+    }
+}
