@@ -169,8 +169,15 @@ public static class Program
     {
         if (Environment.GetEnvironmentVariable("NTP_SERVER") == null)
         {
-            NtpResponder.Start();
-            Environment.SetEnvironmentVariable("NTP_SERVER", "127.0.0.1");
+            try
+            {
+                NtpResponder.Start();
+                Environment.SetEnvironmentVariable("NTP_SERVER", "127.0.0.1");
+            }
+            catch (System.Net.Sockets.SocketException e)
+            {
+                Console.WriteLine("NTP responder not started: " + e.Message);
+            }
         }
         if (args.Length > 0 && args[0] == "IgaworksSample")
         {

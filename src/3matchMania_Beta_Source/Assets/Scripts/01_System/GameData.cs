@@ -255,6 +255,8 @@ public class GameManager : MonoBehaviour {
                 SecurityPlayerPrefs.SetBool("HotTimeHour1",false);
                 SecurityPlayerPrefs.SetBool("HotTimeHour2",false);
                 SecurityPlayerPrefs.SetBool("HotTimeHour3",false);
+                m_GameData.HotTimeDay = currentDay;
+                m_GameData.HotTimeHour1 = m_GameData.HotTimeHour2 = m_GameData.HotTimeHour3 = false;
             }
             if (2 <= currentHour && currentHour < 5)
             {
