@@ -41,6 +41,8 @@ public class BootTests
     public void StartReachesTitleScreenAndSecondStartIsNoFirstPlay()
     {
         Fresh.Start();
+        GoogleAnalytics_Manager.Instance.Events.Clear();
+        AdMob_Manager.Instance.BannerShown = false;
         GameManager gm = Fresh.Boot();
 
         UI_Main main = UI_Main.Instance;
@@ -51,6 +53,9 @@ public class BootTests
         Assert.True(main.Particle_Light.activeSelf);
         Assert.Equal("intro_bgm", SoundManager.Instance.m_BGM.clip.name);
         Assert.True(Timechk.instance == null);
+        Assert.Contains(GoogleAnalytics_Manager.Instance.Events, e => e.StartsWith("LoadingTime"));
+        Assert.True(AdMob_Manager.Instance.BannerShown);
+        Assert.Equal("1", PlayerPrefs.GetString("Login"));
         Assert.Equal(GAMESTATE.Main, gm.GetGameState());
         Assert.True(gm.m_GameData.GamePlayFirst);
         Assert.Equal(2, SecurityPlayerPrefs.GetInt("MyItem0", 0));

@@ -10,12 +10,6 @@ public class UI2DSpriteAnimation : MonoBehaviour
     int m_Index;
     float m_Time;
 
-    // Playing while enabled; a non-looping run disables the component at its end.
-    public bool isPlaying
-    {
-        get { return enabled; }
-    }
-
     public void Play()
     {
         if (frames == null || frames.Length == 0)
@@ -47,6 +41,7 @@ public class UI2DSpriteAnimation : MonoBehaviour
         }
     }
 
+    // A non-looping run disables the component at its end.
     void Update()
     {
         if (frames == null || frames.Length == 0 || framesPerSecond <= 0)

@@ -29,19 +29,19 @@ public class UIProgressBar : MonoBehaviour
     }
 }
 
-// Lines of text shown in textLabel; the oldest drop out past paragraphHistory.
+// Lines of text shown in textLabel; the oldest drop out past ParagraphHistory.
 public class UITextList : MonoBehaviour
 {
     public UILabel textLabel;
     public UIProgressBar scrollBar;
-    public int paragraphHistory = 100;
+    const int ParagraphHistory = 100;
 
     List<string> m_Paragraphs = new List<string>();
 
     public void Add(string text)
     {
         m_Paragraphs.Add(text);
-        while (m_Paragraphs.Count > paragraphHistory && m_Paragraphs.Count > 0)
+        while (m_Paragraphs.Count > ParagraphHistory)
         {
             m_Paragraphs.RemoveAt(0);
         }

@@ -19,13 +19,11 @@ public class GPGS_Manager
 
     public static GPGS_Manager Instance = new GPGS_Manager();
 
-    public bool IsLogin;
     public List<KeyValuePair<string, int>> ReportedScores = new List<KeyValuePair<string, int>>();
     public List<string> ReportedProgress = new List<string>();
 
     public void LoginGPGS()
     {
-        IsLogin = true;
         // Written as SecurityPlayerPrefs.SetInt("Login", 1) writes it.
         PlayerPrefs.SetString("Login", "1");
         Debug.Log("GPGS_Manager.LoginGPGS: signed in as the local player");

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         private static Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
 
-        public static T Clone<T>(T original, Transform parent, bool hasParent) where T : Object
+        public static T Clone<T>(T original) where T : Object
         {
             if (Object.IsNull(original))
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -36,15 +36,7 @@ namespace UnityEngine
                 if (from != null)
                     CopyComponent(from, (Component)pair.Value, map);
             }
-            if (hasParent && parent != null)
-            {
-                root.transform.Attach(parent);
-                root.transform.m_LocalPosition = src.transform.m_LocalPosition;
-            }
-            else
-            {
-                root.transform.m_LocalPosition = src.transform.position;
-            }
+            root.transform.m_LocalPosition = src.transform.position;
             root.SetActive(src.m_ActiveSelf);
             return (T)map[original];
         }
@@ -54,8 +46,6 @@ namespace UnityEngine
         {
             GameObject dst = new GameObject(src.name);
             dst.m_ActiveSelf = map.Count == 0 ? false : src.m_ActiveSelf;
-            dst.tag = src.tag;
-            dst.layer = src.layer;
             map[src] = dst;
             map[src.transform] = dst.transform;
             foreach (Component c in src.m_Components)
@@ -77,7 +67,6 @@ namespace UnityEngine
                 Transform tt = (Transform)to;
                 tt.m_LocalPosition = tf.m_LocalPosition;
                 tt.m_LocalScale = tf.m_LocalScale;
-                tt.m_Euler = tf.m_Euler;
                 return;
             }
             CopyFields(from, to, map, typeof(Component));

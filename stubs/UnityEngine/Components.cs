@@ -6,42 +6,20 @@ namespace UnityEngine
 {
     public sealed class Sprite : Object
     {
-        public Sprite()
-        {
-        }
     }
 
     public class Renderer : Component
     {
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool enabled { get; set; } = true;
     }
 
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
     }
 
     public sealed class Camera : Behaviour
     {
-        public float orthographicSize { get; set; } = 5f;
-
-        public static Camera main
-        {
-            get
-            {
-                foreach (Component c in Engine.s_Components)
-                {
-                    Camera cam = c as Camera;
-                    if (cam != null && !cam.m_Destroyed && cam.isActiveAndEnabled)
-                        return cam;
-                }
-                return null;
-            }
-        }
     }
 
     // no clips here: Play only marks the animation as playing
@@ -53,16 +31,6 @@ namespace UnityEngine
         {
             isPlaying = true;
             return true;
-        }
-
-        public bool Play(string animation)
-        {
-            return Play();
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 
@@ -77,11 +45,9 @@ namespace UnityEngine
             public float Delay;
         }
 
-        private Dictionary<string, object> m_Params = new Dictionary<string, object>();
+        private Dictionary<string, bool> m_Params = new Dictionary<string, bool>();
         private List<AnimEvent> m_Events = new List<AnimEvent>();
         [NonSerialized] private List<KeyValuePair<double, string>> m_Pending = new List<KeyValuePair<double, string>>();
-
-        public string currentState { get; private set; } = "";
 
         // when the bool parameter turns true, message is sent to this object after delay seconds
         public void AddEvent(string boolParameter, string message, float delay = 0.5f)
@@ -91,7 +57,8 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value)
         {
-            bool was = GetBool(name);
+            bool was;
+            m_Params.TryGetValue(name, out was);
             m_Params[name] = value;
             if (value && !was)
             {
@@ -99,34 +66,6 @@ namespace UnityEngine
                     if (e.Parameter == name)
                         m_Pending.Add(new KeyValuePair<double, string>(Time.s_Time + e.Delay, e.Message));
             }
-        }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return m_Params.TryGetValue(name, out v) && v is bool && (bool)v;
-        }
-
-        public void SetTrigger(string name) { m_Params[name] = true; }
-        public void ResetTrigger(string name) { m_Params.Remove(name); }
-        public void SetInteger(string name, int value) { m_Params[name] = value; }
-        public void SetFloat(string name, float value) { m_Params[name] = value; }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return m_Params.TryGetValue(name, out v) && v is int ? (int)v : 0;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return m_Params.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-        }
-
-        public void Play(string stateName)
-        {
-            currentState = stateName;
         }
 
         private void Update()
@@ -148,13 +87,12 @@ namespace UnityEngine
         }
     }
 
+    // no particles are drawn here: it keeps the particles it is given
     public sealed class ParticleSystem : Component
     {
         public struct Particle
         {
             public Vector3 position { get; set; }
-            public Vector3 velocity { get; set; }
-            public float remainingLifetime { get; set; }
         }
 
         public struct MainModule
@@ -171,37 +109,14 @@ namespace UnityEngine
         private int m_MaxParticles = 1000;
         private List<Particle> m_Particles = new List<Particle>();
 
-        public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
-        public int particleCount { get { return m_Particles.Count; } }
         public MainModule main { get { return new MainModule { m_Owner = this }; } }
 
         public void Play()
         {
-            isPlaying = true;
-            isPaused = false;
         }
 
         public void Stop()
         {
-            isPlaying = false;
-            isPaused = false;
-        }
-
-        public void Pause()
-        {
-            isPaused = true;
-        }
-
-        public void Clear()
-        {
-            m_Particles.Clear();
-        }
-
-        public void Emit(int count)
-        {
-            for (int i = 0; i < count && m_Particles.Count < m_MaxParticles; i++)
-                m_Particles.Add(new Particle { position = transform.position, remainingLifetime = 5f });
         }
 
         public int GetParticles(Particle[] particles)
@@ -218,23 +133,6 @@ namespace UnityEngine
             for (int i = 0; i < size && i < particles.Length; i++)
                 m_Particles.Add(particles[i]);
         }
-
-        // particles move with their velocity and die at the end of their lifetime
-        private void Update()
-        {
-            if (isPaused || m_Particles.Count == 0)
-                return;
-            for (int i = m_Particles.Count - 1; i >= 0; i--)
-            {
-                Particle p = m_Particles[i];
-                p.remainingLifetime -= Time.deltaTime;
-                p.position = p.position + p.velocity * Time.deltaTime;
-                if (p.remainingLifetime <= 0f)
-                    m_Particles.RemoveAt(i);
-                else
-                    m_Particles[i] = p;
-            }
-        }
     }
 
     public sealed class AudioClip : Object
@@ -247,7 +145,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -258,19 +155,6 @@ namespace UnityEngine
         public void Stop()
         {
             isPlaying = false;
-        }
-
-        public void Pause()
-        {
-            isPlaying = false;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
         }
     }
 }

@@ -21,24 +21,16 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
-        internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Root;
         internal Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal double m_ResumeTime = -1;
         internal Coroutine m_WaitFor;
         internal int m_LastFrame = -1;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        internal Coroutine(IEnumerator routine)
         {
-            m_Owner = owner;
-            m_Root = routine;
             m_Stack.Push(routine);
         }
     }
@@ -54,28 +46,20 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string Method;
             public double Due;
-            public float Repeat;
 
-            public InvokeEntry(MonoBehaviour owner, string method, double due, float repeat)
+            public InvokeEntry(MonoBehaviour owner, string method, double due)
             {
                 Owner = owner;
                 Method = method;
                 Due = due;
-                Repeat = repeat;
             }
-        }
-
-        private sealed class DestroyEntry
-        {
-            public Object Target;
-            public double Due;
         }
 
         internal static List<GameObject> s_Roots = new List<GameObject>();
         internal static List<Component> s_Components = new List<Component>();
         internal static List<Coroutine> s_Coroutines = new List<Coroutine>();
         internal static List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-        private static List<DestroyEntry> s_Destroys = new List<DestroyEntry>();
+        private static List<Object> s_Destroys = new List<Object>();
         private static HashSet<string> s_PendingClicks = new HashSet<string>();
         private static HashSet<KeyCode> s_PendingKeys = new HashSet<KeyCode>();
         internal static HashSet<string> s_Clicks = new HashSet<string>();
@@ -118,7 +102,6 @@ namespace UnityEngine
         // one frame of the player loop
         public static void Step()
         {
-            Time.unscaledDeltaTime = Frame;
             Time.deltaTime = Frame * Time.timeScale;
             Time.s_Time += Time.deltaTime;
             Time.s_Unscaled += Frame;
@@ -141,7 +124,6 @@ namespace UnityEngine
             Broadcast(comps, "Update");
             RunCoroutines();
             RunInvokes();
-            Broadcast(comps, "LateUpdate");
             Broadcast(s_Components.ToArray(), "OnGUI");
             FlushDestroys();
             s_Clicks = new HashSet<string>();
@@ -169,7 +151,7 @@ namespace UnityEngine
             while (!IsIdle() && elapsed < maxSeconds - 1e-6);
         }
 
-        public static bool IsIdle()
+        private static bool IsIdle()
         {
             double horizon = Time.s_Time + 1.0;
             foreach (Coroutine c in s_Coroutines)
@@ -226,10 +208,8 @@ namespace UnityEngine
             Time.s_Time = 0;
             Time.s_Unscaled = 0;
             Time.deltaTime = 0;
-            Time.unscaledDeltaTime = 0;
             Time.timeScale = 1f;
             Time.frameCount = 0;
-            Application.QuitRequested = false;
         }
 
         // ---- messages ----
@@ -374,21 +354,22 @@ namespace UnityEngine
 
         // ---- destroy ----
 
-        internal static void ScheduleDestroy(Object obj, float t)
+        // destroyed at the end of the frame
+        internal static void ScheduleDestroy(Object obj)
         {
             if (Object.IsNull(obj))
                 return;
-            s_Destroys.Add(new DestroyEntry { Target = obj, Due = Time.s_Time + t });
+            s_Destroys.Add(obj);
         }
 
         private static void FlushDestroys()
         {
             if (s_Destroys.Count == 0)
                 return;
-            List<DestroyEntry> due = s_Destroys.FindAll(e => e.Due <= Time.s_Time + 1e-6);
-            s_Destroys.RemoveAll(e => e.Due <= Time.s_Time + 1e-6);
-            foreach (DestroyEntry e in due)
-                DestroyNow(e.Target);
+            List<Object> due = s_Destroys;
+            s_Destroys = new List<Object>();
+            foreach (Object o in due)
+                DestroyNow(o);
             s_Components.RemoveAll(c => c.m_Destroyed);
         }
 
@@ -531,12 +512,8 @@ namespace UnityEngine
             due.Sort((a, b) => a.Due.CompareTo(b.Due));
             foreach (InvokeEntry e in due)
             {
-                if (!s_Invokes.Contains(e))
+                if (!s_Invokes.Remove(e))
                     continue;
-                if (e.Repeat > 0)
-                    e.Due += e.Repeat;
-                else
-                    s_Invokes.Remove(e);
                 if (e.Owner.m_Destroyed)
                     continue;
                 MethodInfo m = FindMethod(e.Owner.GetType(), e.Method, 0);

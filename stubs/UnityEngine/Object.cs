@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -36,11 +35,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
-        }
-
         public override bool Equals(object other)
         {
             if (other == null)
@@ -54,19 +48,9 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
         public static void Destroy(Object obj)
         {
-            Engine.ScheduleDestroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            Engine.ScheduleDestroy(obj, t);
+            Engine.ScheduleDestroy(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -75,38 +59,19 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Cloner.Clone(original, null, false);
+            return Cloner.Clone(original);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Cloner.Clone(original, parent, true);
-        }
-
+        // the first active component of that type
         public static T FindObjectOfType<T>() where T : Object
         {
-            T[] all = FindObjectsOfType<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            if (typeof(T) == typeof(GameObject) || typeof(T) == typeof(Object))
-            {
-                foreach (GameObject go in Engine.AllObjects)
-                    if (go.activeInHierarchy)
-                        list.Add(go as T);
-                if (typeof(T) == typeof(GameObject))
-                    return list.ToArray();
-            }
-            foreach (Component c in Engine.s_Components.ToArray())
+            foreach (Component c in Engine.s_Components)
             {
                 T t = c as T;
                 if (t != null && !c.m_Destroyed && c.m_GameObject.activeInHierarchy)
-                    list.Add(t);
+                    return t;
             }
-            return list.ToArray();
+            return null;
         }
     }
 
@@ -115,10 +80,6 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
         private Transform m_Transform;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -129,8 +90,6 @@ namespace UnityEngine
             Engine.s_Roots.Add(this);
         }
 
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_ActiveSelf; } }
@@ -189,7 +148,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in m_Components)
                 if (type.IsInstanceOfType(c))
@@ -206,24 +165,14 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
+        internal T GetComponentInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
             Collect(this, includeInactive, list, true);
             return list.Count > 0 ? list[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        internal T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
             Collect(this, includeInactive, list, false);
@@ -297,23 +246,14 @@ namespace UnityEngine
             set { m_GameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
         internal virtual bool EnabledSelf { get { return true; } }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -332,7 +272,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled
+        internal bool isActiveAndEnabled
         {
             get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; }
         }
@@ -343,11 +283,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal List<Coroutine> m_Coroutines = new List<Coroutine>();
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -361,35 +296,11 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine c = new Coroutine(this, routine);
+            Coroutine c = new Coroutine(routine);
             m_Coroutines.Add(c);
             Engine.s_Coroutines.Add(c);
             Engine.Advance(c);
             return c;
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = Engine.FindMethod(GetType(), methodName, 0);
-            if (m == null)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            return StartCoroutine(m.Invoke(this, null) as IEnumerator);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == this)
-                routine.m_Done = true;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines)
-                if (c.m_Root == routine)
-                    c.m_Done = true;
         }
 
         public void StopAllCoroutines()
@@ -401,27 +312,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.s_Invokes.Add(new Engine.InvokeEntry(this, methodName, Time.s_Time + time, -1f));
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.s_Invokes.Add(new Engine.InvokeEntry(this, methodName, Time.s_Time + time, repeatRate));
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.s_Invokes.RemoveAll(e => e.Owner == this);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.s_Invokes.RemoveAll(e => e.Owner == this && e.Method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.s_Invokes.Exists(e => e.Owner == this && e.Method == methodName);
+            Engine.s_Invokes.Add(new Engine.InvokeEntry(this, methodName, Time.s_Time + time));
         }
     }
 }

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json;
 
 namespace UnityEngine
@@ -15,12 +13,9 @@ namespace UnityEngine
         internal static double s_Unscaled;
         private static float s_TimeScale = 1f;
 
-        public static float time { get { return (float)s_Time; } }
-        public static float unscaledTime { get { return (float)s_Unscaled; } }
         public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static int frameCount { get; set; }
 
         public static float timeScale
         {
@@ -41,34 +36,11 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
-        ReachableViaLocalAreaNetwork = 2
-    }
-
     public sealed class Application
     {
         private static string s_DataPath;
 
-        public static bool QuitRequested;
         public static int targetFrameRate { get; set; } = -1;
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static string version { get { return "1.0"; } }
 
         public static string persistentDataPath
         {
@@ -85,22 +57,6 @@ namespace UnityEngine
             }
         }
 
-        public static NetworkReachability internetReachability
-        {
-            get
-            {
-                try
-                {
-                    return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable()
-                        ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-                }
-                catch (Exception)
-                {
-                    return NetworkReachability.NotReachable;
-                }
-            }
-        }
-
         public static void OpenURL(string url)
         {
             Debug.Log("OpenURL: " + url);
@@ -109,7 +65,6 @@ namespace UnityEngine
         public static void Quit()
         {
             Debug.Log("Application.Quit");
-            QuitRequested = true;
         }
     }
 
@@ -122,15 +77,6 @@ namespace UnityEngine
     {
         public static string deviceModel { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
-
-        public static string deviceUniqueIdentifier
-        {
-            get
-            {
-                byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
-                return Convert.ToHexString(hash).ToLowerInvariant();
-            }
-        }
     }
 
     public class WWW
@@ -146,15 +92,13 @@ namespace UnityEngine
     {
         private sealed class Store
         {
-            public Dictionary<string, int> Ints = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats = new Dictionary<string, float>();
             public Dictionary<string, string> Strings = new Dictionary<string, string>();
         }
 
         private static Store s_Store;
         private static string s_LoadedFrom;
 
-        public static string FilePath
+        internal static string FilePath
         {
             get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); }
         }
@@ -181,75 +125,24 @@ namespace UnityEngine
             }
         }
 
-        private static void Remove(string key)
-        {
-            Data.Ints.Remove(key);
-            Data.Floats.Remove(key);
-            Data.Strings.Remove(key);
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            Remove(key);
-            Data.Ints[key] = value;
-            Save();
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Remove(key);
-            Data.Floats[key] = value;
-            Save();
-        }
-
         public static void SetString(string key, string value)
         {
-            Remove(key);
             Data.Strings[key] = value;
             Save();
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static string GetString(string key) { return GetString(key, ""); }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            int v;
-            return Data.Ints.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            float v;
-            return Data.Floats.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue)
+        public static string GetString(string key)
         {
             string v;
-            return Data.Strings.TryGetValue(key, out v) ? v : defaultValue;
+            return Data.Strings.TryGetValue(key, out v) ? v : "";
         }
 
         public static bool HasKey(string key)
         {
-            return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key);
+            return Data.Strings.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            s_Store = new Store();
-            s_LoadedFrom = FilePath;
-            Save();
-        }
-
-        public static void Save()
+        internal static void Save()
         {
             string path = FilePath;
             Store data = Data;
@@ -260,12 +153,7 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
+        internal static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
             so.name = type.Name;
@@ -277,22 +165,12 @@ namespace UnityEngine
     {
         private string m_Text;
 
-        public TextAsset() : this("")
-        {
-        }
-
-        public TextAsset(string text)
+        internal TextAsset(string text)
         {
             m_Text = text;
         }
 
         public string text { get { return m_Text; } }
-        public byte[] bytes { get { return Encoding.UTF8.GetBytes(m_Text); } }
-
-        public override string ToString()
-        {
-            return m_Text;
-        }
     }
 
     // loads data files from <Folder>/<path>.json or .txt
@@ -310,11 +188,6 @@ namespace UnityEngine
             }
             file = null;
             return null;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load<TextAsset>(path);
         }
 
         public static T Load<T>(string path) where T : Object
@@ -360,11 +233,6 @@ namespace UnityEngine
 
         public static void Log(object message, Object context) { Log(message); }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
-        }
-
         public static void LogWarning(object message)
         {
             if (!Quiet)
@@ -383,18 +251,6 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             Console.Error.WriteLine("Exception: " + exception);
-        }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-                LogError("Assertion failed");
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-                LogError("Assertion failed: " + Text(message));
         }
 
         // pausing and drawing lines mean nothing headless
@@ -423,13 +279,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute
     {
-        public readonly float min;
-        public readonly float max;
-
         public RangeAttribute(float min, float max)
         {
-            this.min = min;
-            this.max = max;
         }
     }
 
@@ -442,76 +293,6 @@ namespace UnityEngine
         {
             m_Type = requiredComponent;
         }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public readonly string header;
-
-        public HeaderAttribute(string header)
-        {
-            this.header = header;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public readonly string tooltip;
-
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class SpaceAttribute : Attribute
-    {
-        public readonly float height;
-
-        public SpaceAttribute() : this(8f)
-        {
-        }
-
-        public SpaceAttribute(float height)
-        {
-            this.height = height;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TextAreaAttribute : Attribute
-    {
-        public TextAreaAttribute()
-        {
-        }
-
-        public TextAreaAttribute(int minLines, int maxLines)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-    public sealed class ContextMenu : Attribute
-    {
-        public readonly string menuItem;
-
-        public ContextMenu(string itemName)
-        {
-            menuItem = itemName;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute
-    {
     }
 }
 
@@ -530,26 +311,6 @@ namespace UnityEngine.Analytics
         {
             if (optOutAction != null)
                 optOutAction(false);
-        }
-    }
-}
-
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    public class UnityEvent
-    {
-        private List<UnityAction> m_Listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { m_Listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Listeners.Remove(call); }
-        public void RemoveAllListeners() { m_Listeners.Clear(); }
-
-        public void Invoke()
-        {
-            foreach (UnityAction a in m_Listeners.ToArray())
-                a();
         }
     }
 }

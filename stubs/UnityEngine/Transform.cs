@@ -1,30 +1,24 @@
-// Stand-in for Unity's Transform: hierarchy and positions (rotation and scale are stored, not composed).
+// Stand-in for Unity's Transform: hierarchy and positions (scale is stored, not composed).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform m_Parent;
         [NonSerialized] internal List<Transform> m_Children = new List<Transform>();
         internal Vector3 m_LocalPosition = Vector3.zero;
         internal Vector3 m_LocalScale = Vector3.one;
-        internal Vector3 m_Euler = Vector3.zero;
 
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
+            set { SetParent(value); }
         }
 
+        // the world position stays
         public void SetParent(Transform p)
-        {
-            SetParent(p, true);
-        }
-
-        public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, m_Parent))
                 return;
@@ -39,8 +33,7 @@ namespace UnityEngine
             Vector3 world = position;
             bool wasActive = m_GameObject.activeInHierarchy;
             Attach(p);
-            if (worldPositionStays)
-                position = world;
+            position = world;
             if (wasActive != m_GameObject.activeInHierarchy)
                 Engine.RefreshTree(m_GameObject);
         }
@@ -77,59 +70,7 @@ namespace UnityEngine
             set { m_LocalScale = value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return m_Euler; }
-            set { m_Euler = value; }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return m_Euler; }
-            set { m_Euler = value; }
-        }
-
-        public Quaternion rotation
-        {
-            get { return Quaternion.Euler(m_Euler); }
-            set { m_Euler = value.eulerAngles; }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return rotation; }
-            set { rotation = value; }
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            m_Euler = m_Euler + eulers;
-        }
-
-        public void Rotate(float x, float y, float z)
-        {
-            Rotate(new Vector3(x, y, z));
-        }
-
-        public int childCount { get { return m_Children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return m_Children[index];
-        }
-
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.m_Parent != null)
-                    t = t.m_Parent;
-                return t;
-            }
-        }
-
-        public Transform Find(string n)
+        internal Transform Find(string n)
         {
             Transform t = this;
             foreach (string part in n.Split('/'))
@@ -148,30 +89,6 @@ namespace UnityEngine
                 t = next;
             }
             return t;
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (m_Parent != null)
-            {
-                m_Parent.m_Children.Remove(this);
-                m_Parent.m_Children.Add(this);
-            }
-            else if (Engine.s_Roots.Remove(m_GameObject))
-            {
-                Engine.s_Roots.Add(m_GameObject);
-            }
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in m_Children.ToArray())
-                c.SetParent(null, true);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_Children.ToArray().GetEnumerator();
         }
     }
 }
