@@ -61,7 +61,7 @@ public class GameData
         Dic_SSD.Clear();
         foreach (Stage stage in GameManager.Instance.m_WorldData.AllStages())
         {
-            Dic_SSD[stage.index] = DataManager.LoadFromPlayerPrefs<SSD>("SSD" + stage.index) ?? new SSD();
+            SSD_GetData(stage.index);
         }
     }
 
