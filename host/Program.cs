@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public static class Scene
+public static partial class Scene
 {
     static GameObject Make(string name, Transform parent)
     {
