@@ -68,6 +68,7 @@ public static partial class Scene
         gm.m_UIRootInfo.Add(main);
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
+        BuildWorldMap(gm, world, match);
 
         root.SetActive(true);
         return gm;
@@ -100,6 +101,7 @@ public static partial class Scene
                 }
             }
         }
+        lines.AddRange(ShowWorldMap());
         foreach (string text in Engine.GuiLog)
         {
             lines.Add("gui    " + text);

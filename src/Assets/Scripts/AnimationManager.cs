@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 // Plays the map's animations; UI_Main.PlayClick starts them.
@@ -6,8 +6,18 @@ public class AnimationManager : MonoBehaviour
 {
     public static AnimationManager Instance;
 
+    public List<Animation> m_ListAni = new List<Animation>();
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
     public void OnPlay()
     {
-        throw new NotImplementedException();
+        for (int i = 0; i < m_ListAni.Count; i++)
+        {
+            m_ListAni[i].Play();
+        }
     }
 }
