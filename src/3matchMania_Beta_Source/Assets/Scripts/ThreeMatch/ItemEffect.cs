@@ -1,16 +1,23 @@
-using System;
 using UnityEngine;
 
 // A pooled burst effect of one item.
 public class ItemEffect : MonoBehaviour
 {
+    public SpriteRenderer m_SpriteRender;
+    public Sprite[] m_Sprites;
+
     public void BrustEffect(Vector3 pos, ColorType color)
     {
-        throw new NotImplementedException();
+        transform.position = pos;
+        if (m_SpriteRender != null && color != ColorType.None && (int)color - 1 < m_Sprites.Length)
+        {
+            m_SpriteRender.sprite = m_Sprites[(int)color - 1];
+        }
+        gameObject.SetActive(true);
     }
 
     public void Restore()
     {
-        throw new NotImplementedException();
+        ObjectPool.Instance.Restore(gameObject);
     }
 }
