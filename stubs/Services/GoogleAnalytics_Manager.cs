@@ -23,6 +23,11 @@ public class GoogleAnalytics_Manager
         Record("NewUser " + a + " " + b);
     }
 
+    public void LogEvent_GameEnd(int stage, bool clear, int score, int moves)
+    {
+        Record("GameEnd " + stage + (clear ? " clear " : " fail ") + score + " " + moves);
+    }
+
     void Record(string line)
     {
         Events.Add(line);

@@ -14,82 +14,139 @@ public class Board : MonoBehaviour
     public bool IsNowItemSwitch;
     public bool IsNowItemMatch;
     public bool IsItemArountBrust;
-    public Board Drop;
+    public Board Drop;          // the board above: its item falls into this one
+
+    public int X;
+    public int Y;               // 0 is the top row
+    public GameObject m_JamPanel;
+    public Board[] m_Around = new Board[9];     // by SQR_DIR
 
     // neighbour in a direction (null at the edge)
     public Board this[SQR_DIR dir]
     {
-        get { throw new NotImplementedException(); }
+        get { return m_Around[(int)dir]; }
     }
 
     public Board this[int dir]
     {
-        get { throw new NotImplementedException(); }
+        get { return m_Around[dir]; }
+    }
+
+    // the switch and match flags that AutoPlayManager reads, from the item now here
+    public void StateUpdate()
+    {
+        IsNowItemSwitch = m_Item != null;
+        IsNowItemMatch = m_Item != null && m_Item.m_Color != ColorType.None;
+        IsItemArountBrust = m_Item != null && m_Item.ArountBrust;
     }
 
     public void JamPanelCreate()
     {
-        throw new NotImplementedException();
+        if (m_IsJamBoard)
+        {
+            return;
+        }
+        m_IsJamBoard = true;
+        if (m_JamPanel != null)
+        {
+            m_JamPanel.SetActive(true);
+        }
+        MissionManager.Instance.MissionApply(gameObject, MissionType.Jam, MissionKind.None);
     }
 
     public void ItemDestroy()
     {
-        throw new NotImplementedException();
+        if (m_Item != null)
+        {
+            m_Item.Destroy();
+            m_Item = null;
+        }
     }
 
     public void GenItem(ItemType type, ColorType color)
     {
-        throw new NotImplementedException();
+        MatchManager.Instance.CreateItem(this, type, color);
     }
 
+    // same-coloured items in a row from the next board on in that direction; the flag is set when one stands on jam
     public int FindMatches_Dir_Recursive(ColorType color, SQR_DIR dir, ref bool isButterflyCheck, int count)
     {
-        throw new NotImplementedException();
+        Board next = this[dir];
+        if (color == ColorType.None || next == null || next.m_Item == null || next.m_Item.m_Color != color)
+        {
+            return count;
+        }
+        if (next.m_IsJamBoard)
+        {
+            isButterflyCheck = true;
+        }
+        return next.FindMatches_Dir_Recursive(color, dir, ref isButterflyCheck, count + 1);
     }
 
+    // the boards within range; with flag the diagonal ones too
     public List<Board> GetBoardAround(int range, bool flag)
     {
-        throw new NotImplementedException();
+        List<Board> list = new List<Board>();
+        foreach (Board bd in MatchManager.Instance.m_ListBoard)
+        {
+            int dx = Math.Abs(bd.X - X);
+            int dy = Math.Abs(bd.Y - Y);
+            if (bd != this && dx <= range && dy <= range && (flag || dx + dy <= range))
+            {
+                list.Add(bd);
+            }
+        }
+        return list;
     }
 
+    // the boards from here to the edge in a direction
     public List<Board> GetBoardDir(SQR_DIR dir)
     {
-        throw new NotImplementedException();
+        List<Board> list = new List<Board>();
+        for (Board bd = this[dir]; bd != null; bd = bd[dir])
+        {
+            list.Add(bd);
+        }
+        return list;
     }
 
+    // an item here that bursts from a match beside it and counts for the mission
     public bool ItemAroundSameKind(MissionKind kind)
     {
-        throw new NotImplementedException();
+        return m_Item != null && m_Item.ArountBrust && m_Item.GetMissionKind == kind;
     }
 
+    // the panels here are jam and bottles: none bursts from a match beside it
     public int PanelAroundSameKind(MissionKind kind)
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
     public int PanelAroundSameKind(MissionKind kind, ColorType color)
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
     public bool ItemSameKind(MissionKind kind)
     {
-        throw new NotImplementedException();
+        return m_Item != null && m_Item.GetMissionKind == kind;
     }
 
+    // jam counts for the Jam mission, not for a kind
     public int PanelSameKind(MissionKind kind)
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
     public int PanelAroundBrustCount()
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
+    // a bottle here breaks when a key bursts, not from a match
     public int PanelBrustCount()
     {
-        throw new NotImplementedException();
+        return 0;
     }
 }
 

@@ -1,12 +1,12 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// One mission of the stage: what to clear.
+// One mission of the stage: what to clear, and how many are left.
 public class MissionInfo
 {
     public MissionType type;
     public MissionKind kind;
+    public int count;
 }
 
 // Counts the stage's missions down as items burst.
@@ -21,8 +21,29 @@ public class MissionManager : MonoBehaviour
         Instance = this;
     }
 
+    public void Init(List<MissionInfo> missions)
+    {
+        List_MsInfo_PC.Clear();
+        foreach (MissionInfo info in missions)
+        {
+            List_MsInfo_PC.Add(new MissionInfo { type = info.type, kind = info.kind, count = info.count });
+        }
+    }
+
     public void MissionApply(GameObject obj, MissionType type, MissionKind kind)
     {
-        throw new NotImplementedException();
+        foreach (MissionInfo info in List_MsInfo_PC)
+        {
+            if (info.type == type && info.kind == kind && info.count > 0)
+            {
+                info.count--;
+                return;
+            }
+        }
+    }
+
+    public bool IsClear()
+    {
+        return List_MsInfo_PC.TrueForAll(info => info.count <= 0);
     }
 }

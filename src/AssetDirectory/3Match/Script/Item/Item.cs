@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 // Base of every piece on the board.
@@ -12,6 +13,7 @@ public class Item : MonoBehaviour
     public ItemType m_Conbinetype;
     public int m_Value;
     public SpriteRenderer m_SpriteRender;
+    public List<Sprite> m_ListSprite = new List<Sprite>();     // one a colour (or a look)
 
     public MatchManager m_MatchMgr;
     public UI_ThreeMatch m_UIMgr;
@@ -26,76 +28,106 @@ public class Item : MonoBehaviour
 
     public virtual MissionKind GetMissionKind
     {
-        get { throw new NotImplementedException(); }
+        get { return MissionKind.None; }
     }
 
     public virtual MissionType GetMissionType
     {
-        get { throw new NotImplementedException(); }
+        get { return MissionType.OrderN; }
     }
 
     public virtual void Awake()
     {
-        throw new NotImplementedException();
+        m_MatchMgr = MatchManager.Instance;
+        m_UIMgr = UI_ThreeMatch.Instance;
+        m_AbilityMgr = AbilityManager.Instance;
+        if (m_SpriteRender == null)
+        {
+            m_SpriteRender = GetComponent<SpriteRenderer>();
+        }
     }
 
     protected virtual void OnDisable()
     {
-        throw new NotImplementedException();
+        m_Conbinetype = ItemType.None;
     }
 
     public virtual void Init(Board board, ItemType type, ColorType color, int val = 0, bool copy = false)
     {
-        throw new NotImplementedException();
+        m_Board = board;
+        board.m_Item = this;
+        m_ItemType = type;
+        m_Value = val;
+        m_Conbinetype = ItemType.None;
+        m_BrustEffect = m_BrustSound = m_BrustScore = true;
+        transform.parent = board.transform;
+        transform.localPosition = Vector3.zero;
+        SetColor(color);
     }
 
+    // the item has left its board: what it does on the way out
     public virtual void Brust(Action Complete)
     {
-        throw new NotImplementedException();
     }
 
     public virtual void CombineBrust(ItemType combinetype, Action Complete)
     {
-        throw new NotImplementedException();
+        m_Conbinetype = combinetype;
     }
 
     public virtual bool CheckCombine(ItemType combinetype)
     {
-        throw new NotImplementedException();
+        return false;
     }
 
     public virtual void SetSprite(int index)
     {
-        throw new NotImplementedException();
+        if (m_SpriteRender != null && index >= 0 && index < m_ListSprite.Count)
+        {
+            m_SpriteRender.sprite = m_ListSprite[index];
+        }
     }
 
     public void SetColor(ColorType color)
     {
-        throw new NotImplementedException();
+        m_Color = color;
+        if (color != ColorType.None)
+        {
+            SetSprite((int)color - 1);
+        }
     }
 
     public ColorType GetColorRandom()
     {
-        throw new NotImplementedException();
+        return (ColorType)UnityEngine.Random.Range(1, m_MatchMgr.m_ColorCount + 1);
     }
 
+    // a touch: select, switch, or the jelly mon's target
     public virtual void OnMouseUp()
     {
-        throw new NotImplementedException();
+        m_MatchMgr.TouchItem(this);
     }
 
     public virtual void MissionApply()
     {
-        throw new NotImplementedException();
+        if (GetMissionKind != MissionKind.None)
+        {
+            MissionManager.Instance.MissionApply(gameObject, GetMissionType, GetMissionKind);
+        }
     }
 
     public virtual int GetDestoryScore(bool combo)
     {
-        throw new NotImplementedException();
+        return m_BrustScore ? DestoryScore : 0;
     }
 
     public virtual void Destroy()
     {
-        throw new NotImplementedException();
+        if (m_Board != null && m_Board.m_Item == this)
+        {
+            m_Board.m_Item = null;
+        }
+        gameObject.SetActive(false);
+        UnityEngine.Object.Destroy(gameObject);
     }
 }
