@@ -49,10 +49,5 @@ public class UITextList : MonoBehaviour
         {
             textLabel.text = string.Join("\n", m_Paragraphs);
         }
-        // Scrolled to the newest line.
-        if (scrollBar != null)
-        {
-            scrollBar.value = 1f;
-        }
     }
 }
