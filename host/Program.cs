@@ -65,6 +65,7 @@ public static partial class Scene
         world.m_GameState = GAMESTATE.WorldMap;
         UI_ThreeMatch match = Make<UI_ThreeMatch>("UI_ThreeMatch", r);
         match.m_GameState = GAMESTATE.ThreeMatch;
+        BuildMatch(r, match);
         gm.m_UIRootInfo.Add(main);
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
@@ -99,6 +100,11 @@ public static partial class Scene
                     lines.Add("music  " + ((AudioSource)c).clip.name);
                 }
             }
+        }
+        string board = ShowBoard();
+        if (board != "")
+        {
+            lines.Add(board);
         }
         foreach (string text in Engine.GuiLog)
         {

@@ -202,7 +202,7 @@ public class MatchManager : MonoBehaviour
     public Item CreateItem(Board bd, ItemType type, ColorType color)
     {
         Item item = Instantiate(m_ListItemPrefab[(int)type]);
-        item.name = type.ToString();
+        item.name = "Item";
         item.gameObject.SetActive(true);
         item.Init(bd, type, color);
         return item;
