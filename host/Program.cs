@@ -179,6 +179,7 @@ public static class Program
                 Console.WriteLine("NTP responder not started: " + e.Message);
             }
         }
+        Application.quitting += () => Environment.Exit(0);
         if (args.Length > 0 && args[0] == "IgaworksSample")
         {
             Scene.BuildIgaworksSample();

@@ -62,9 +62,13 @@ namespace UnityEngine
             Debug.Log("OpenURL: " + url);
         }
 
+        // Unity's event when the player quits; the host ends the program on it
+        public static event Action quitting;
+
         public static void Quit()
         {
             Debug.Log("Application.Quit");
+            quitting?.Invoke();
         }
     }
 
