@@ -1,9 +1,12 @@
-// Stand-in for the IGAWorks iOS plugins (AdPopcorn, AdBrix, Nanoo, Coupon, LiveOps) and AdBrix's commerce models: each call is logged.
+// Stand-in for the IGAWorks iOS plugins (AdPopcorn, AdBrix, Nanoo, Coupon, LiveOps) and AdBrix's commerce models: each call is logged and kept in IgaworksLog.Calls.
 using System.Collections.Generic;
 using UnityEngine;
 
-internal static class IgaworksLog
+public static class IgaworksLog
 {
+    // every call that reached the SDK, as logged
+    public static List<string> Calls = new List<string>();
+
     internal static void Call(string method, params object[] args)
     {
         string[] parts = new string[args.Length];
@@ -11,7 +14,9 @@ internal static class IgaworksLog
         {
             parts[i] = Show(args[i]);
         }
-        Debug.Log(method + "(" + string.Join(", ", parts) + ")");
+        string call = method + "(" + string.Join(", ", parts) + ")";
+        Calls.Add(call);
+        Debug.Log(call);
     }
 
     internal static string Show(object arg)
