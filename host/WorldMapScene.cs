@@ -38,8 +38,8 @@ public static partial class Scene
         for (int i = 0; i < WorldPaths.Length; i++)
         {
             manager.part[i] = Make("Part" + i, w);
-            manager.part[i].transform.localPosition = new Vector3(0, i * PartHeight, 0);
             manager.motionPath[i] = Make<MotionPath>("Path", manager.part[i].transform);
+            manager.part[i].transform.localPosition = new Vector3(0, i * PartHeight, 0);
             manager.motionPath[i].controlPoints = WorldPaths[i];
         }
 
