@@ -42,7 +42,7 @@ public static partial class Scene
         Make<MissionManager>("MissionManager", m);
         Make<ObjectPool>("ObjectPool", m);
         MatchManager match = Make<MatchManager>("MatchManager", m);
-        match.m_BoardRoot = Make("Boards", m).transform;
+        match.m_BoardRoot = Make("Boards", null).transform;
         match.PF_JamPanel = Prefab("JamPanel");
 
         Item[] prefabs = new Item[(int)ItemType.CondItem_Last];
@@ -107,7 +107,7 @@ public static partial class Scene
             return "";
         }
         StringBuilder sb = new StringBuilder();
-        sb.AppendLine("board  stage " + match.m_StageIndex + ", " + match.m_MatchState + ", send Cell_<x>_<y>/Item OnMouseUp to touch");
+        sb.AppendLine("board  stage " + match.m_StageIndex + ", " + match.m_MatchState + ", touch: send Boards/Cell_<x>_<y>/Item OnMouseUp");
         sb.Append("       ");
         for (int x = 0; x < MatchDefine.MaxX; x++)
         {
