@@ -68,6 +68,7 @@ public static partial class Scene
         gm.m_UIRootInfo.Add(main);
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
+        BuildTutorial(r);
 
         root.SetActive(true);
         return gm;
@@ -100,6 +101,7 @@ public static partial class Scene
                 }
             }
         }
+        lines.AddRange(ShowTutorial());
         foreach (string text in Engine.GuiLog)
         {
             lines.Add("gui    " + text);
@@ -182,6 +184,10 @@ public static class Program
         if (args.Length > 0 && args[0] == "IgaworksSample")
         {
             Scene.BuildIgaworksSample();
+        }
+        else if (args.Length > 0 && args[0] == "TutorialEditor")
+        {
+            Scene.BuildTutorialEditor();
         }
         else
         {
