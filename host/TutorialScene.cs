@@ -14,7 +14,7 @@ public static partial class Scene
     }
 
     // prefabs live under an inactive holder, like assets outside the scene
-    static T Prefab<T>(string name, Transform holder, int sortingOrder, params string[] sprites) where T : TutorialItem
+    static T TutorialPrefab<T>(string name, Transform holder, int sortingOrder, params string[] sprites) where T : TutorialItem
     {
         T item = Make<T>(name, holder);
         item.gameObject.AddComponent<SpriteRenderer>().sortingOrder = sortingOrder;
@@ -29,7 +29,7 @@ public static partial class Scene
 
     static TutorialAnimation AnimationPrefab(string name, Transform holder, int frames)
     {
-        TutorialAnimation anim = Prefab<TutorialAnimation>(name, holder, 5, name);
+        TutorialAnimation anim = TutorialPrefab<TutorialAnimation>(name, holder, 5, name);
         anim.gameObject.AddComponent<UI2DSpriteAnimation>().framesPerSecond = 4;
         anim.List_Animation_1 = Enumerable.Range(1, frames).Select(i => Art(name + "_" + i)).ToList();
         anim.List_Animation_2 = new List<Sprite>();
@@ -64,6 +64,7 @@ public static partial class Scene
         tm.BGObj = bg.gameObject;
         tm.BGObj.SetActive(false);
         tm.RootObj = Make("TutorialRoot", t);
+        tm.RootObj.transform.localPosition = new Vector3(-4 * MatchDefine.BoardWidth, 4 * MatchDefine.BoardHeight, 0);
         tm.RootObj.SetActive(false);
         tm.UIRootObj = TutorialBox("TutorialPop", "Text", t, out tm.Text);
         tm.UIRootObjMini = TutorialBox("TutorialPopMini", "TextMini", t, out tm.TextMini);
@@ -71,32 +72,33 @@ public static partial class Scene
         Transform prefabs = Make("TutorialPrefabs", t).transform;
         prefabs.gameObject.SetActive(false);
         TutorialPase pase = Make<TutorialPase>("Pase", prefabs);
-        pase.ItemRoot = Prefab<TutorialParent>("ItemRoot", pase.transform, 0).gameObject;
-        pase.PanelRoot = Prefab<TutorialParent>("PanelRoot", pase.transform, 0).gameObject;
-        pase.PanelDefaultRoot = Prefab<TutorialParent>("PanelDefaultRoot", pase.transform, 0).gameObject;
+        pase.ItemRoot = TutorialPrefab<TutorialParent>("ItemRoot", pase.transform, 0).gameObject;
+        pase.PanelRoot = TutorialPrefab<TutorialParent>("PanelRoot", pase.transform, 0).gameObject;
+        pase.PanelDefaultRoot = TutorialPrefab<TutorialParent>("PanelDefaultRoot", pase.transform, 0).gameObject;
         pase.Border = Make<Border>("Border", pase.transform);
         tm.PaseObj = pase.gameObject;
 
-        tm.Items.Add(Prefab<TutorialItem>("Normal", prefabs, 1, Colours("Normal")));
-        tm.Items.Add(Prefab<TutorialItem>("LineX", prefabs, 1, Colours("LineX")));
+        tm.Items.Add(TutorialPrefab<TutorialItem>("Normal", prefabs, 1, Colours("Normal")));
+        tm.Items.Add(TutorialPrefab<TutorialItem>("LineX", prefabs, 1, Colours("LineX")));
         tm.AnimationItems.Add(AnimationPrefab("Hand", prefabs, 3));
         tm.AnimationItems.Add(AnimationPrefab("Hammer", prefabs, 2));
-        tm.Panels.Add(Prefab<TutorialPanel>("Panel", prefabs, 0, "Panel"));
+        tm.Panels.Add(TutorialPrefab<TutorialPanel>("Panel", prefabs, 0, "Panel"));
 
         // particles, by ParticleIndex - 1
         UI2DSpriteAnimation touch = Make<UI2DSpriteAnimation>("Touch", prefabs);
         touch.gameObject.AddComponent<SpriteRenderer>();
         touch.frames = Enumerable.Range(1, 4).Select(i => Art("Touch_" + i)).ToArray();
         touch.loop = false;
+        touch.framesPerSecond = 4;
         tm.Particles.Add(touch.gameObject);
-        tm.Particles.Add(Make<ParticleManager>("Sparkle", prefabs).gameObject);
+        tm.Particles.Add(ParticlePrefab("Sparkle", 6));
         TutorialExpansionEffect burst = Make<TutorialExpansionEffect>("BurstEffect", prefabs);
         burst.isNormal = true;
         tm.Particles.Add(burst.gameObject);
         TutorialExpansionEffect line = Make<TutorialExpansionEffect>("LineXEffect", prefabs);
         line.Type = LineType.LineX;
         tm.Particles.Add(line.gameObject);
-        TutorialExpansionEffect bomb = Make<TutorialExpansionEffect>("CashItemEffect", prefabs);
+        TutorialExpansionEffect bomb = Make<TutorialExpansionEffect>("BombEffect", prefabs);
         bomb.isBombItem = true;
         tm.Particles.Add(bomb.gameObject);
         return tm;
@@ -110,6 +112,9 @@ public static partial class Scene
     {
         GameObject root = Make("TutorialEditorScene", null);
         root.SetActive(false);
+        UI_ThreeMatch ui = Make<UI_ThreeMatch>("UI_ThreeMatch", root.transform);
+        BuildMatch(root.transform, ui);
+        ui.gameObject.SetActive(false);
         TutorialManager tm = BuildTutorial(root.transform);
         tm.UIRootObj.SetActive(true);
         tm.BGObj.SetActive(true);
@@ -128,41 +133,41 @@ public static partial class Scene
         info.m_Stage = 1;
         info.m_TextTableIndex = new List<int> { 500, 501, 502 };
         info.List_Seed = Seed(
-            "YBYGPPYRG",
-            "PBPYGGYBO",
-            "OYPOYGPRY",
-            "BOYPGRBGG",
-            "OGBRRGPRB",
-            "GPOOBPORR",
-            "BBGYBPOGY",
-            "RGYPYOYRO",
-            "RGYGOYYPO");
+            "ROYGBPROY",
+            "YGBPROYGB",
+            "BPROYGBPR",
+            "ROYGBPROY",
+            "YGRRBRYGB",
+            "BPROYGBPR",
+            "RROROPROY",
+            "YGBPROYGB",
+            "BPROYGBPR");
 
-        // pase 0: swap the red treat down to line up three reds
-        TutorialPase p0 = EditorPase(editor, 0, 3, 4, 4, 4, 5, 4, 5, 3);
+        // pase 0: swap the red treat left to line up three reds
+        TutorialPase p0 = EditorPase(editor, 0, 2, 4, 3, 4, 4, 4, 5, 4);
         foreach (Point c in p0.Points)
         {
             EditorItem(p0, tm.Panels, 0, p0.PanelDefaultRoot, c.x, c.y, ColorType.None);
         }
-        TutorialItem red0 = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 3, 4, ColorType.RED);
-        TutorialItem red1 = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 4, 4, ColorType.RED);
-        TutorialItem green = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 5, 4, ColorType.GREEN);
-        TutorialItem red2 = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 5, 3, ColorType.RED);
-        EditorItem(p0, tm.AnimationItems, 0, p0.ItemRoot, 5, 3, ColorType.None);
+        TutorialItem red0 = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 2, 4, ColorType.RED);
+        TutorialItem red1 = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 3, 4, ColorType.RED);
+        TutorialItem blue = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 4, 4, ColorType.BLUE);
+        TutorialItem red2 = EditorItem(p0, tm.Items, 0, p0.ItemRoot, 5, 4, ColorType.RED);
+        EditorItem(p0, tm.AnimationItems, 0, p0.ItemRoot, 5, 4, ColorType.None);
         EditorOrder(red2, 0, 1, 1f);
         TutorialOrder sparkle = EditorOrder(red2, 1, 2, 1f);
-        sparkle.NextOrder = EditorOrder(green, 1, 3, 0.5f);
+        sparkle.NextOrder = EditorOrder(blue, 1, 3, 0.5f);
         sparkle.NextOrder.isNotUseOrder = true;
         EditorOrder(red0, 1, 0, 1f);
         EditorOrder(red1, 2, 3, 1f);
 
         // pase 1: a striped treat clears its row
         TutorialPase p1 = EditorPase(editor, 1, 2, 6, 3, 6, 4, 6, 5, 6, 6, 6);
-        EditorItem(p1, tm.Items, 0, p1.ItemRoot, 2, 6, ColorType.GREEN);
-        EditorItem(p1, tm.Items, 0, p1.ItemRoot, 3, 6, ColorType.YELLOW);
-        TutorialItem stripe = EditorItem(p1, tm.Items, 1, p1.ItemRoot, 4, 6, ColorType.BLUE);
+        EditorItem(p1, tm.Items, 0, p1.ItemRoot, 2, 6, ColorType.ORANGE);
+        EditorItem(p1, tm.Items, 0, p1.ItemRoot, 3, 6, ColorType.RED);
+        TutorialItem stripe = EditorItem(p1, tm.Items, 1, p1.ItemRoot, 4, 6, ColorType.ORANGE);
         EditorItem(p1, tm.Items, 0, p1.ItemRoot, 5, 6, ColorType.PURPLE);
-        EditorItem(p1, tm.Items, 0, p1.ItemRoot, 6, 6, ColorType.ORANGE);
+        EditorItem(p1, tm.Items, 0, p1.ItemRoot, 6, 6, ColorType.RED);
         EditorOrder(stripe, 0, 1, 1f);
         EditorOrder(stripe, 1, 4, 2.5f);
 
@@ -241,6 +246,20 @@ public static partial class Scene
         return new[] { (int)Math.Round(t.localPosition.x / MatchDefine.BoardWidth), (int)Math.Round(-t.localPosition.y / MatchDefine.BoardHeight) };
     }
 
+    static IEnumerable<GameObject> Children(GameObject obj)
+    {
+        return Engine.AllObjects.Where(o => o.transform.parent == obj.transform && o.activeInHierarchy);
+    }
+
+    // an effect with its sprite and its active parts
+    static string Describe(GameObject obj)
+    {
+        SpriteRenderer sr = obj.GetComponent<SpriteRenderer>();
+        string text = obj.name + (sr != null && sr.sprite != null ? " " + sr.sprite.name : "");
+        List<string> parts = Children(obj).Select(Describe).ToList();
+        return parts.Count == 0 ? text : text + " [" + string.Join(", ", parts) + "]";
+    }
+
     // each open pase: its border drawn over the board's cells with its items' colours, then its items and effects
     public static IEnumerable<string> ShowTutorial()
     {
@@ -282,10 +301,9 @@ public static partial class Scene
                 int[] cell = Cell(item.transform);
                 string sprite = item.SpriteRenderer != null && item.SpriteRenderer.sprite != null ? item.SpriteRenderer.sprite.name : "";
                 lines.Add("item   " + item.name + " " + cell[0] + "," + cell[1] + ": " + sprite);
-                foreach (GameObject fx in Engine.AllObjects.Where(o => o.transform.parent == item.transform && o.activeInHierarchy))
+                foreach (GameObject fx in Children(item.gameObject))
                 {
-                    SpriteRenderer sr = fx.GetComponent<SpriteRenderer>();
-                    lines.Add("effect " + fx.name + " " + cell[0] + "," + cell[1] + (sr != null && sr.sprite != null ? ": " + sr.sprite.name : ""));
+                    lines.Add("effect " + cell[0] + "," + cell[1] + " " + Describe(fx));
                 }
             }
         }
