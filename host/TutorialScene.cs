@@ -40,6 +40,7 @@ public static partial class Scene
         return anim;
     }
 
+    // a text box (closed): its label, the play button and the popup animator
     static GameObject TutorialBox(string name, string label, Transform parent, out UILabel text)
     {
         UISprite sprite = Make<UISprite>(name, parent);
