@@ -43,7 +43,9 @@ public class TutorialTests
         TutorialPase[] pases = tm.CurrentInfo.Pases.ToArray();
         Assert.Equal(new[] { true, false, false }, pases.Select(p => p.gameObject.activeSelf));
         Assert.Equal(new[] { 3, 2, 2 }, pases.Select(p => p.SectionrList.Count));
+        Assert.Equal(5, pases[0].GetComponentsInChildren<TutorialOrder>(true).Length);
         Assert.Equal(20, pases[0].Border.Vertices.Count);
+        Assert.True(Board.isTutorialSeed);
         Assert.Equal(Board.List_Seed, MatchManager.Instance.m_ListBoard.Select(b => b.m_Item.m_Color));
 
         // the touch on the red treat, its sparkle, then the bursts
