@@ -70,6 +70,7 @@ public static partial class Scene
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
         BuildWorldMap(gm, world, match);
+        BuildTutorial(r);
 
         root.SetActive(true);
         return gm;
@@ -108,6 +109,7 @@ public static partial class Scene
         {
             lines.Add(board);
         }
+        lines.AddRange(ShowTutorial());
         foreach (string text in Engine.GuiLog)
         {
             lines.Add("gui    " + text);
@@ -191,6 +193,10 @@ public static class Program
         if (args.Length > 0 && args[0] == "IgaworksSample")
         {
             Scene.BuildIgaworksSample();
+        }
+        else if (args.Length > 0 && args[0] == "TutorialEditor")
+        {
+            Scene.BuildTutorialEditor();
         }
         else
         {
