@@ -54,7 +54,18 @@ public static partial class Scene
         rainbow.SphereAnimation = Make<Animator>("Sphere", rainbow.transform);
         rainbow.Rotate = Make<Rotate>("Rotate", rainbow.transform);
         prefabs[(int)ItemType.Rainbow] = rainbow;
+        prefabs[(int)ItemType.Key] = ItemPrefab<KeyItem>("Key", 6);
+        prefabs[(int)ItemType.Mystery] = ItemPrefab<MysteryItem>("Mystery", 6);
+        SpiralItem spiral = ItemPrefab<SpiralItem>("Spiral", 0);
+        spiral.ArountBrust = true;
+        prefabs[(int)ItemType.None] = spiral;
+        TimeBombItem bomb = ItemPrefab<TimeBombItem>("TimeBomb", 6);
+        bomb.m_TextMesh = Make<TMPro.TextMeshPro>("Count", bomb.transform);
+        bomb.BurstEffect = Make("BurstEffect", bomb.transform);
+        prefabs[(int)ItemType.TimeBomb] = bomb;
+        prefabs[(int)ItemType.JellyMon] = JellyMonPrefab();
         match.m_ListItemPrefab.AddRange(prefabs);
+        match.PF_BottlePanel = Prefab("Bottle").AddComponent<BottlePanel>();
 
         EffectManager effect = Make<EffectManager>("EffectManager", m);
         ItemEffect itemEffect = Prefab("DefaultEffect").AddComponent<ItemEffect>();
@@ -85,6 +96,41 @@ public static partial class Scene
             ui.CashItemCovers.Add(Make("CashItemCover" + i, u));
         }
         ui.m_JellyMonSelect = Make("JellyMonSelect", u);
+        ui.m_JellyMonSelect.AddComponent<UISprite>().spriteName = "JellyMonSelect";
+    }
+
+    // sprite lists of each colour, its sprite animation (stopped) and the touch effect shown when full
+    static JellyMon JellyMonPrefab()
+    {
+        JellyMon jelly = ItemPrefab<JellyMon>("JellyMon", 6);
+        jelly.List_FullEatSprite = Sprites("JellyMonFull", 6);
+        jelly.List_EatSprite_1 = Sprites("JellyMonEat1", 3);
+        jelly.List_EatSprite_2 = Sprites("JellyMonEat2", 3);
+        jelly.List_EatSprite_3 = Sprites("JellyMonEat3", 3);
+        jelly.List_EatSprite_4 = Sprites("JellyMonEat4", 3);
+        jelly.List_EatSprite_5 = Sprites("JellyMonEat5", 3);
+        jelly.List_EatSprite_6 = Sprites("JellyMonEat6", 3);
+        jelly.List_FlySprite_1 = Sprites("JellyMonFly1", 3);
+        jelly.List_FlySprite_2 = Sprites("JellyMonFly2", 3);
+        jelly.List_FlySprite_3 = Sprites("JellyMonFly3", 3);
+        jelly.List_FlySprite_4 = Sprites("JellyMonFly4", 3);
+        jelly.List_FlySprite_5 = Sprites("JellyMonFly5", 3);
+        jelly.List_FlySprite_6 = Sprites("JellyMonFly6", 3);
+        jelly.gameObject.AddComponent<UI2DSpriteAnimation>().enabled = false;
+        Make<ParticleSystem>("TouchEffect", jelly.transform);
+        return jelly;
+    }
+
+    static List<Sprite> Sprites(string name, int count)
+    {
+        List<Sprite> list = new List<Sprite>();
+        for (int i = 0; i < count; i++)
+        {
+            Sprite sprite = new Sprite();
+            sprite.name = name + "_" + i;
+            list.Add(sprite);
+        }
+        return list;
     }
 
     static GameObject ParticlePrefab(string name, int colors)
@@ -98,7 +144,8 @@ public static partial class Scene
         return particle.gameObject;
     }
 
-    // one word a cell: colour letter, then '-' Line_X, '|' Line_Y, '+' Line_C; '*' rainbow; 'j' jam under it
+    // one word a cell: colour letter, then '-' Line_X, '|' Line_Y, '+' Line_C; '*' rainbow; 'j' jam under it;
+    // 'k' key, '?' mystery, '@' spiral, 't' time bomb with its count ('!' warning), 'm' jelly mon with what it ate, 'M' full; 'b' a bottle over it
     public static string ShowBoard()
     {
         MatchManager match = MatchManager.Instance;
@@ -138,9 +185,14 @@ public static partial class Scene
                 case ItemType.Line_Y: word += "|"; break;
                 case ItemType.Line_C: word += "+"; break;
                 case ItemType.Rainbow: word += "*"; break;
+                case ItemType.Key: word += "k"; break;
+                case ItemType.Mystery: word += "?"; break;
+                case ItemType.None: word += "@"; break;
+                case ItemType.TimeBomb: word += "t" + ((TimeBombItem)item).m_TextMesh.text + (((TimeBombItem)item).BurstEffect.activeSelf ? "!" : ""); break;
+                case ItemType.JellyMon: word += ((JellyMon)item).m_IsFull ? "M" : "m" + ((JellyMon)item).m_EatCnt; break;
                 default: word += item.m_ItemType.ToString().Substring(0, 2); break;
             }
         }
-        return word + (bd.m_IsJamBoard ? "j" : "");
+        return word + (bd.m_IsJamBoard ? "j" : "") + (bd.m_BottlePanel != null ? "b" : "");
     }
 }

@@ -19,6 +19,7 @@ public class Board : MonoBehaviour
     public int X;
     public int Y;               // 0 is the top row
     public GameObject m_JamPanel;
+    public BottlePanel m_BottlePanel;           // the bottle over this board, if any
     public Board[] m_Around = new Board[9];     // by SQR_DIR
 
     // neighbour in a direction (null at the edge)
@@ -35,7 +36,7 @@ public class Board : MonoBehaviour
     // the switch and match flags that AutoPlayManager reads, from the item now here
     public void StateUpdate()
     {
-        IsNowItemSwitch = m_Item != null;
+        IsNowItemSwitch = m_Item != null && m_BottlePanel == null;
         IsNowItemMatch = m_Item != null && m_Item.m_Color != ColorType.None;
         IsItemArountBrust = m_Item != null && m_Item.ArountBrust;
     }
@@ -150,11 +151,17 @@ public class Board : MonoBehaviour
     }
 }
 
-// A bottle panel: opened when a key item bursts.
-public class BottlePanel
+// A bottle panel over a board: its item cannot be touched until a key item bursts and breaks the bottle.
+public class BottlePanel : MonoBehaviour
 {
+    public Board m_Board;
+
+    // the key breaks it with an effect of the key's colour
     public void BottleBrust(Item item)
     {
-        throw new NotImplementedException();
+        Board.m_ListBottlePanel.Remove(this);
+        m_Board.m_BottlePanel = null;
+        EffectManager.Instance.BrustEffet_NotPiece(transform.position, item.m_Color);
+        Destroy(gameObject);
     }
 }

@@ -42,6 +42,7 @@ public class MatchManager : MonoBehaviour
     public Transform m_BoardRoot;
     public List<Item> m_ListItemPrefab = new List<Item>();     // by ItemType
     public GameObject PF_JamPanel;
+    public BottlePanel PF_BottlePanel;
     public int m_ColorCount = MatchDefine.MaxColor;
     public int m_Score;
     public int m_Star;
@@ -139,7 +140,8 @@ public class MatchManager : MonoBehaviour
             bd.Drop = bd[SQR_DIR.TOP];
         }
 
-        // layout: '.' a random colour, R O Y G B P a colour, x y c r a special item, J jam under a random colour
+        // layout: '.' a random colour, R O Y G B P a colour, x y c r a special item, J jam under a random colour,
+        // b a bottle over a random colour; k key, ? mystery, t time bomb of a colour that makes no match; s spiral; 1..6 a jelly mon of that colour
         for (int i = 0; i < m_ListBoard.Count; i++)
         {
             Board bd = m_ListBoard[i];
@@ -150,6 +152,15 @@ public class MatchManager : MonoBehaviour
                 bd.m_IsJamBoard = true;
                 bd.m_JamPanel.SetActive(true);
             }
+            if (c == 'b')
+            {
+                bd.m_BottlePanel = Instantiate(PF_BottlePanel);
+                bd.m_BottlePanel.name = "Bottle";
+                bd.m_BottlePanel.transform.parent = bd.transform;
+                bd.m_BottlePanel.transform.localPosition = Vector3.zero;
+                bd.m_BottlePanel.m_Board = bd;
+                Board.m_ListBottlePanel.Add(bd.m_BottlePanel);
+            }
 
             if (colorIndex >= 0)
             {
@@ -159,6 +170,18 @@ public class MatchManager : MonoBehaviour
             {
                 ItemType type = new[] { ItemType.Line_X, ItemType.Line_Y, ItemType.Line_C, ItemType.Rainbow }["xycr".IndexOf(c)];
                 CreateItem(bd, type, type == ItemType.Rainbow ? ColorType.None : (ColorType)UnityEngine.Random.Range(1, m_ColorCount + 1));
+            }
+            else if ("k?t".IndexOf(c) >= 0)
+            {
+                CreateItem(bd, new[] { ItemType.Key, ItemType.Mystery, ItemType.TimeBomb }["k?t".IndexOf(c)], ColorNoMatch(bd));
+            }
+            else if (c >= '1' && c <= '6')
+            {
+                CreateItem(bd, ItemType.JellyMon, (ColorType)(c - '0'));
+            }
+            else if (c == 's')
+            {
+                CreateItem(bd, ItemType.None, ColorType.None);     // the spiral is no ItemType: its prefab is at None
             }
             else if (Board.isTutorialSeed && i < Board.List_Seed.Count)
             {
@@ -226,7 +249,15 @@ public class MatchManager : MonoBehaviour
         if (m_TouchState == TouchState.JellyMonDrop)
         {
             JellyMon.JellyMonDrop(item.m_Board);
+            if (JellyMon.JellyMon_Fly)
+            {
+                StartCoroutine(Co_JellyMonDrop());
+            }
             return;
+        }
+        if (item.m_Board.m_BottlePanel != null)
+        {
+            return;             // shut in a bottle until a key bursts
         }
         if (m_SelectItem != null && m_SelectItem != item && IsNeighbor(m_SelectItem.m_Board, item.m_Board))
         {
@@ -267,11 +298,11 @@ public class MatchManager : MonoBehaviour
         ComboCnt = 1;
         if (main != null)
         {
-            // a combination: the partner is used up unless it is a plain item the ability clears
+            // a combination: the partner is used up unless it is a plain item (normal, key, time bomb...) the ability clears
             Item partner = main == a ? b : a;
             AbilityManager.Instance.m_CombineBoard = main.m_Board;
             AbilityManager.Instance.m_CombineColor = partner.m_Color;
-            if (partner.m_ItemType != ItemType.Normal)
+            if (partner.m_ItemType >= ItemType.Butterfly && partner.m_ItemType <= ItemType.Rainbow)
             {
                 partner.Destroy();
             }
@@ -290,7 +321,7 @@ public class MatchManager : MonoBehaviour
             yield return new WaitForSeconds(SwitchTime);
             m_StepType = Utils.StepType.Step;
             Item.SwitchingTouch = false;
-            yield break;
+                yield break;
         }
 
         yield return StartCoroutine(Co_Resolve(new List<Board> { bb, ba }, main != null));
@@ -337,6 +368,10 @@ public class MatchManager : MonoBehaviour
                     BrustBoard(bd);
                 }
             }
+            foreach (Board bd in AroundBrustBoards(groups))
+            {
+                BrustBoard(bd);
+            }
             while (m_BrustCount > 0)
             {
                 yield return null;
@@ -353,6 +388,13 @@ public class MatchManager : MonoBehaviour
             switched = new List<Board>();
         }
         m_MaxCombo = Math.Max(m_MaxCombo, ComboCnt);
+    }
+
+    // the items beside a match that burst from it (spirals)
+    List<Board> AroundBrustBoards(List<List<Board>> groups)
+    {
+        return groups.SelectMany(g => g).SelectMany(bd => new[] { bd[SQR_DIR.TOP], bd[SQR_DIR.RIGHT], bd[SQR_DIR.BOTTOM], bd[SQR_DIR.LEFT] })
+            .Where(bd => bd != null && bd.m_Item != null && bd.m_Item.ArountBrust).Distinct().ToList();
     }
 
     Dictionary<Board, KeyValuePair<ItemType, ColorType>> m_SpecialTypes = new Dictionary<Board, KeyValuePair<ItemType, ColorType>>();
@@ -441,6 +483,7 @@ public class MatchManager : MonoBehaviour
     {
         item.m_Board.m_Item = null;
         m_BrustCount++;
+        JellyMonEat(item);
         item.m_Conbinetype = combinetype;
         item.MissionApply();
         m_Score += item.GetDestoryScore(true);
@@ -457,6 +500,35 @@ public class MatchManager : MonoBehaviour
         {
             item.CombineBrust(combinetype, complete);
         }
+    }
+
+    // a jelly mon of the item's colour beside it, not full yet, eats it
+    void JellyMonEat(Item item)
+    {
+        for (int d = 1; d <= 4; d++)
+        {
+            JellyMon jelly = item.m_Board[d] == null ? null : item.m_Board[d].m_Item as JellyMon;
+            if (jelly != null && jelly.m_Color == item.m_Color && !jelly.m_IsFull)
+            {
+                jelly.EatCount();
+                jelly.Animation_Eat();
+                return;
+            }
+        }
+    }
+
+    // the full jelly mon flies to the target and clears around it; the board falls and refills, no move spent
+    IEnumerator Co_JellyMonDrop()
+    {
+        m_StepType = Utils.StepType.Wait;
+        while (JellyMon.JellyMon_Fly || m_BrustCount > 0)
+        {
+            yield return null;
+        }
+        yield return StartCoroutine(Co_Drop());
+        ComboCnt = 1;
+        yield return StartCoroutine(Co_Resolve(new List<Board>(), true));
+        EndMove(false);
     }
 
     // items fall along Drop, new ones come in at the top
@@ -491,11 +563,11 @@ public class MatchManager : MonoBehaviour
         yield return new WaitForSeconds(DropTime);
     }
 
-    // one move is spent; then clear, fail or the next move
-    void EndMove()
+    // one move is spent (not by the jelly mon); then clear, fail or the next move
+    void EndMove(bool move = true)
     {
-        m_CSD.limit_Move--;
-        if (SwitchingApply != null)
+        m_CSD.limit_Move -= move ? 1 : 0;
+        if (move && SwitchingApply != null)
         {
             SwitchingApply();
         }
