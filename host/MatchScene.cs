@@ -133,6 +133,15 @@ public static partial class Scene
         return list;
     }
 
+    // argument AutoPlay: the scene has an AutoPlayManager, which plays the moves
+    public static void BuildAutoPlay(string[] args)
+    {
+        if (Array.IndexOf(args, "AutoPlay") >= 0)
+        {
+            Make<AutoPlayManager>("AutoPlayManager", null);
+        }
+    }
+
     static GameObject ParticlePrefab(string name, int colors)
     {
         ParticleManager particle = Prefab(name).AddComponent<ParticleManager>();

@@ -193,6 +193,7 @@ public static class Program
         else
         {
             Scene.BuildGame();
+            Scene.BuildAutoPlay(args);
         }
         Engine.RunUntilIdle(10f);
         string line;

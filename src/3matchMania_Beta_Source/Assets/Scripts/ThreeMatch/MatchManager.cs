@@ -55,6 +55,7 @@ public class MatchManager : MonoBehaviour
 
     const float SwitchTime = 0.2f;
     const float DropTime = 0.2f;
+    const float AutoPlayDelay = 0.5f;      // times AutoPlayManager.DelayTimeScale
 
     static readonly int[] DirX = { 0, 0, 1, 0, -1, 1, 1, -1, -1 };
     static readonly int[] DirY = { 0, -1, 0, 1, 0, -1, 1, 1, -1 };
@@ -99,6 +100,7 @@ public class MatchManager : MonoBehaviour
         m_MatchState = MatchState.Playing;
         m_StepType = Utils.StepType.Step;
         UI_ThreeMatch.Instance.UIUpdate();
+        AutoPlay();
     }
 
     void CreateBoard()
@@ -321,7 +323,8 @@ public class MatchManager : MonoBehaviour
             yield return new WaitForSeconds(SwitchTime);
             m_StepType = Utils.StepType.Step;
             Item.SwitchingTouch = false;
-                yield break;
+            AutoPlay();
+            yield break;
         }
 
         yield return StartCoroutine(Co_Resolve(new List<Board> { bb, ba }, main != null));
@@ -587,6 +590,28 @@ public class MatchManager : MonoBehaviour
             BoardStateUpdate();
             m_StepType = Utils.StepType.Step;
             Item.SwitchingTouch = false;
+            AutoPlay();
+        }
+    }
+
+    // with AutoPlayManager in the scene, the board waiting for a move gets the one it chooses
+    void AutoPlay()
+    {
+        if (AutoPlayManager.Instance != null)
+        {
+            StartCoroutine(Co_AutoPlay());
+        }
+    }
+
+    IEnumerator Co_AutoPlay()
+    {
+        yield return new WaitForSeconds(AutoPlayDelay * AutoPlayManager.DelayTimeScale);
+        AutoPlayManager.Instance.FindMachDatas();
+        AutoMatchData data = AutoPlayManager.Instance.GetAutoMatchData();
+        if (data != null)
+        {
+            TouchItem(data.SwapA);
+            TouchItem(data.SwapB);
         }
     }
 

@@ -152,7 +152,7 @@ public class AutoPlayManager : MonoBehaviour {
                             priority = 0;
                         }
 
-                        AddMatchData(new AutoMatchData(bd.m_Item, bd[(SQR_DIR)l].m_Item, et, priority, burstCount, 0));
+                        AddMatchData(new AutoMatchData(bd.m_Item, bd[(SQR_DIR)l].m_Item, et, 0, burstCount, priority));
                     }
                 }
             }
