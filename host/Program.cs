@@ -69,6 +69,7 @@ public static partial class Scene
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
 
+        BuildPopups(r, world.transform, match.transform);
         root.SetActive(true);
         return gm;
     }
@@ -76,7 +77,7 @@ public static partial class Scene
     // The renderer's stand-in: labels, sprites, animations and sounds of the active objects.
     public static string Show()
     {
-        List<string> lines = new List<string>();
+        List<string> lines = new List<string>(ShowPopups());
         foreach (GameObject obj in Engine.AllObjects.Where(o => o.activeInHierarchy))
         {
             foreach (Component c in obj.GetComponents<Component>())

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's widgets (UIRect, UIWidget, UILabel, UISprite, UIPanel): they hold what a renderer would draw.
+// Stand-in for NGUI's widgets (UIRect, UIWidget, UILabel, UISprite, UIPanel) and fonts (UIFont): they hold what a renderer would draw.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -12,6 +12,12 @@ public class UIWidget : UIRect
 public class UILabel : UIWidget
 {
     public string text { get; set; } = "";
+    public UIFont bitmapFont;
+}
+
+// a bitmap font asset; no glyphs here
+public class UIFont : MonoBehaviour
+{
 }
 
 public abstract class UIBasicSprite : UIWidget

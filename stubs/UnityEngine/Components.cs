@@ -49,6 +49,14 @@ namespace UnityEngine
         private List<AnimEvent> m_Events = new List<AnimEvent>();
         [NonSerialized] private List<KeyValuePair<double, string>> m_Pending = new List<KeyValuePair<double, string>>();
 
+        // the engine is not idle while an event is due on an active animator
+        private static List<Animator> s_Waiting = new List<Animator>();
+        private static Func<bool> s_BusyCheck = () =>
+        {
+            s_Waiting.RemoveAll(a => a.m_Destroyed || a.m_Pending.Count == 0);
+            return s_Waiting.Exists(a => a.isActiveAndEnabled);
+        };
+
         // when the bool parameter turns true, message is sent to this object after delay seconds
         public void AddEvent(string boolParameter, string message, float delay = 0.5f)
         {
@@ -64,7 +72,13 @@ namespace UnityEngine
             {
                 foreach (AnimEvent e in m_Events)
                     if (e.Parameter == name)
+                    {
                         m_Pending.Add(new KeyValuePair<double, string>(Time.s_Time + e.Delay, e.Message));
+                        if (!s_Waiting.Contains(this))
+                            s_Waiting.Add(this);
+                        if (!Engine.BusyChecks.Contains(s_BusyCheck))
+                            Engine.BusyChecks.Add(s_BusyCheck);
+                    }
             }
         }
 

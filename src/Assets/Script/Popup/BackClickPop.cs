@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 // Base of the popups that close on the back button.
@@ -6,6 +5,6 @@ public class BackClickPop : MonoBehaviour
 {
     public virtual void BackButtonClick()
     {
-        throw new NotImplementedException();
+        Popup_Manager.INSTANCE.Popup_Pop();
     }
 }

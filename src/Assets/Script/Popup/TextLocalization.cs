@@ -1,11 +1,12 @@
-using System;
 using UnityEngine;
 
 // Sets its label's text from the localizing table.
 public class TextLocalization : MonoBehaviour
 {
+    public int index;
+
     public void OnEnable()
     {
-        throw new NotImplementedException();
+        GetComponent<UILabel>().text = TableDataManager.Instance.GetLocalizeText(index);
     }
 }
