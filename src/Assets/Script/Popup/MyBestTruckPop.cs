@@ -17,7 +17,10 @@ public class MyBestTruckPop : BackClickPop
 
     public void Init()
     {
-        
+        myfoodtruckdata data = DataManager.LoadFromPlayerPrefs<myfoodtruckdata>("myfoodtruckdata");
+        truckGrade = data != null ? data.m_MyFoodTruckGrade : 0;
+        infotxtlist.Clear();
+        TruckinfoSetting();
     }
 
     
@@ -76,7 +79,7 @@ public class MyBestTruckPop : BackClickPop
     
     public void Okclick()
     {
-       
+        gameObject.GetComponent<Parent_Pop>().ComeBackGame();
     }
 
     public override void BackButtonClick()
