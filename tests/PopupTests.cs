@@ -87,6 +87,43 @@ public class PopupTests
     }
 
     [Fact]
+    public void PauseTogglesSoundReplaysAndResumes()
+    {
+        Fresh.Start();
+        GameManager gm = Fresh.Boot();
+        gm.SetGameState(GAMESTATE.ThreeMatch);
+        gm.GameStart(1);
+        Engine.RunUntilIdle(10f);
+        Scene.Command("send PauseButton OnClick");
+        PausePop pause = Popup_Manager.INSTANCE.popup_list[Scene.PausePopup].GetComponent<PausePop>();
+        Assert.Equal("PausePop", Top());
+        Assert.Equal(new[] { "Pause", "Resume", "Game Info", "Quit" }, new[] { pause.title.text, pause.resume.text, pause.gameinfo.text, pause.quit.text });
+        Assert.False(pause.effect_off.gameObject.activeSelf || pause.bgsound_off.gameObject.activeSelf);
+
+        pause.BGSoundSetting();
+        pause.EffectSoundSetting();
+        Assert.True(pause.effect_off.gameObject.activeSelf && pause.bgsound_off.gameObject.activeSelf);
+        Assert.False(SecurityPlayerPrefs.GetBool("isEffect", true) || SecurityPlayerPrefs.GetBool("isBGM", true) || SoundManager.Instance.m_BGM.isPlaying);
+        pause.BGSoundSetting();
+        Assert.StartsWith("play_bgm", SoundManager.Instance.m_BGM.clip.name);
+
+        MatchManager.Instance.m_CSD.limit_Move = 5;
+        int fails = gm.m_GameData.SSD_GetData(1).TotalFailCnt;
+        pause.moveToGameinfo();
+        Engine.RunUntilIdle(10f);
+        Assert.Null(Top());
+        Assert.Equal(fails + 1, gm.m_GameData.SSD_GetData(1).TotalFailCnt);
+        Assert.Equal(20, MatchManager.Instance.m_CSD.limit_Move);
+        Assert.False(gm.m_replaychk);
+
+        Scene.Command("send PauseButton OnClick");
+        Back();
+        Assert.Null(Top());
+        Assert.True(gm.resumechk);
+        Assert.Equal(MatchState.Playing, MatchManager.Instance.m_MatchState);
+    }
+
+    [Fact]
     public void MyBestTruckShowsItsBonusLinesAndOkCloses()
     {
         Fresh.Start();
