@@ -200,6 +200,7 @@ public static class Program
         else
         {
             Scene.BuildGame();
+            Scene.BuildAutoPlay(args);
         }
         Engine.RunUntilIdle(10f);
         string line;
