@@ -68,6 +68,7 @@ public static partial class Scene
         gm.m_UIRootInfo.Add(main);
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
+        BuildCheat(r);
 
         root.SetActive(true);
         return gm;
