@@ -31,6 +31,7 @@ public static partial class Scene
         Transform r = root.transform;
 
         Make<Timechk>("Timechk", r);
+        BuildCheat(r);
 
         GameManager gm = Make<GameManager>("GameManager", r);
         gm.WorldCamera = Make<Camera>("WorldCamera", r);
@@ -68,7 +69,6 @@ public static partial class Scene
         gm.m_UIRootInfo.Add(main);
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
-        BuildCheat(r);
 
         root.SetActive(true);
         return gm;
