@@ -66,6 +66,7 @@ public static partial class Scene
         world.m_GameState = GAMESTATE.WorldMap;
         UI_ThreeMatch match = Make<UI_ThreeMatch>("UI_ThreeMatch", r);
         match.m_GameState = GAMESTATE.ThreeMatch;
+        BuildMatch(r, match);
         gm.m_UIRootInfo.Add(main);
         gm.m_UIRootInfo.Add(world);
         gm.m_UIRootInfo.Add(match);
@@ -100,6 +101,11 @@ public static partial class Scene
                     lines.Add("music  " + ((AudioSource)c).clip.name);
                 }
             }
+        }
+        string board = ShowBoard();
+        if (board != "")
+        {
+            lines.Add(board);
         }
         foreach (string text in Engine.GuiLog)
         {
@@ -180,6 +186,7 @@ public static class Program
                 Console.WriteLine("NTP responder not started: " + e.Message);
             }
         }
+        Application.quitting += () => Environment.Exit(0);
         if (args.Length > 0 && args[0] == "IgaworksSample")
         {
             Scene.BuildIgaworksSample();
