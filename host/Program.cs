@@ -31,6 +31,7 @@ public static partial class Scene
         Transform r = root.transform;
 
         Make<Timechk>("Timechk", r);
+        BuildCheat(r);
 
         GameManager gm = Make<GameManager>("GameManager", r);
         gm.WorldCamera = Make<Camera>("WorldCamera", r);
