@@ -8,6 +8,7 @@ public class MatchTests
     static MatchManager Start(int stage)
     {
         Fresh.Start();
+        GoogleAnalytics_Manager.Instance.Events.Clear();
         GameManager gm = Fresh.Boot();
         gm.SetGameState(GAMESTATE.ThreeMatch);
         gm.GameStart(stage);
@@ -106,10 +107,31 @@ public class MatchTests
         ColorType color = At(8, 1).m_Color;
         int before = match.m_ListBoard.Count(bd => bd.m_Item.m_Color == color);
         Touch(7, 1);
-        Engine.ThrowExceptions = false;      // the stage ends on the map
         Touch(8, 1);
         Assert.True(MissionManager.Instance.IsClear());
-        Assert.Equal(MatchState.End, match.m_MatchState);
         Assert.True(match.m_Score >= before * 60);
+        SSD ssd = GameManager.Instance.m_GameData.SSD_GetData(2);
+        Assert.Equal(1, ssd.TotalClearCnt);
+        Assert.Equal(match.m_Score, ssd.BestScore);
+        Assert.Equal(ssd.BestStartCnt, SecurityPlayerPrefs.GetInt("MyStar", 0));
+        Assert.Contains(GoogleAnalytics_Manager.Instance.Events, e => e.StartsWith("GameEnd 2 clear"));
+        Assert.Equal(GAMESTATE.WorldMap, GameManager.Instance.GetGameState());
+    }
+
+    [Fact]
+    public void LastMoveWithoutTheMissionsFailsBackToTheMap()
+    {
+        MatchManager match = Start(1);
+        match.m_CSD.limit_Move = 1;
+        Touch(4, 4);
+        Touch(5, 4);
+        Assert.Equal(MatchState.End, match.m_MatchState);
+        SSD ssd = GameManager.Instance.m_GameData.SSD_GetData(1);
+        Assert.Equal(1, ssd.FailCount);
+        Assert.Equal(1, ssd.TotalFailCnt);
+        Assert.Equal(0, ssd.TotalClearCnt);
+        Assert.False(GameManager.Instance.newstageclear);
+        Assert.Contains(GoogleAnalytics_Manager.Instance.Events, e => e.StartsWith("GameEnd 1 fail"));
+        Assert.Equal(GAMESTATE.WorldMap, GameManager.Instance.GetGameState());
     }
 }
