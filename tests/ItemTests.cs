@@ -1,29 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static MatchTests;
 
 public class ItemTests
 {
-    static MatchManager Start(int stage)
-    {
-        Fresh.Start();
-        GameManager gm = Fresh.Boot();
-        gm.SetGameState(GAMESTATE.ThreeMatch);
-        gm.GameStart(stage);
-        Engine.RunUntilIdle(10f);
-        return MatchManager.Instance;
-    }
-
-    static void Touch(int x, int y)
-    {
-        Scene.Command("send Boards/Cell_" + x + "_" + y + "/Item OnMouseUp");
-    }
-
-    static Item At(int x, int y)
-    {
-        return MatchManager.Instance.GetBoard(x, y).m_Item;
-    }
-
     [Fact]
     public void BurstingKeyBreaksEveryBottle()
     {

@@ -5,7 +5,7 @@ using Xunit;
 public class MatchTests
 {
     // the game booted and stage n started, as GameStart does from the title or the map
-    static MatchManager Start(int stage)
+    internal static MatchManager Start(int stage)
     {
         Fresh.Start();
         GoogleAnalytics_Manager.Instance.Events.Clear();
@@ -16,12 +16,12 @@ public class MatchTests
         return MatchManager.Instance;
     }
 
-    static void Touch(int x, int y)
+    internal static void Touch(int x, int y)
     {
         Scene.Command("send Boards/Cell_" + x + "_" + y + "/Item OnMouseUp");
     }
 
-    static Item At(int x, int y)
+    internal static Item At(int x, int y)
     {
         return MatchManager.Instance.GetBoard(x, y).m_Item;
     }
