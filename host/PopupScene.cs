@@ -142,8 +142,6 @@ public static partial class Scene
         Label("title", MakePopup<NormalPop>(pm, TermsPopup, "TermsPop").transform, 240);
         Label("title", MakePopup<NormalPop>(pm, PrivacyPopup, "PrivacyPop").transform, 239);
 
-        Make<OpenGoldBox>("OpenGoldBox", pm.transform).gameObject.SetActive(false);
-
         Button("OptionButton", worldUI, OptionPopup);
         Button("MissionButton", worldUI, MissionRewardPopup);
         Button("MyBestTruckButton", worldUI, MyBestTruckPopup);

@@ -13,6 +13,15 @@ public class PopupTests
         return Popup_Manager.INSTANCE.popup_list[index].GetComponent<T>();
     }
 
+    // A returning player presses play on the title: the world map at stage 1.
+    static GameManager Map()
+    {
+        SecurityPlayerPrefs.SetBool("GamePalyFirst", false);
+        GameManager gm = Fresh.Boot();
+        Scene.Command("send UI_Main PlayClick");
+        return gm;
+    }
+
     static void Back()
     {
         Engine.PressKey(KeyCode.Escape);
@@ -90,10 +99,8 @@ public class PopupTests
     public void PauseTogglesSoundReplaysAndResumes()
     {
         Fresh.Start();
-        GameManager gm = Fresh.Boot();
-        gm.SetGameState(GAMESTATE.ThreeMatch);
-        gm.GameStart(1);
-        Engine.RunUntilIdle(10f);
+        GameManager gm = Map();
+        Scene.Command("send Stage1 OnClick");
         Scene.Command("send PauseButton OnClick");
         PausePop pause = Popup_Manager.INSTANCE.popup_list[Scene.PausePopup].GetComponent<PausePop>();
         Assert.Equal("PausePop", Top());
@@ -121,6 +128,74 @@ public class PopupTests
         Assert.Null(Top());
         Assert.True(gm.resumechk);
         Assert.Equal(MatchState.Playing, MatchManager.Instance.m_MatchState);
+
+        // quit: an ad first when one is due, then back to the map
+        Engine.Run(121f);
+        int ads = AdMob_Manager.Instance.InterstitialAsked;
+        Scene.Command("send PauseButton OnClick");
+        pause.QuitClick();
+        Engine.RunUntilIdle(10f);
+        Assert.Equal(ads + 1, AdMob_Manager.Instance.InterstitialAsked);
+        Assert.Null(Top());
+        Assert.True(gm.playquitchk);
+        Assert.Equal(GAMESTATE.WorldMap, gm.GetGameState());
+    }
+
+    [Fact]
+    public void MissionRewardGivesThePartsGoldAndItems()
+    {
+        Fresh.Start();
+        GameManager gm = Map();
+        TimeManager.Instance.m_missionremaintime = 100;
+        Scene.Command("send MissionButton OnClick");
+        MissionRewardPop mission = Popup_Manager.INSTANCE.popup_list[Scene.MissionRewardPopup].GetComponent<MissionRewardPop>();
+        Assert.Equal(new[] { "Mission Reward", "Get", "100" }, new[] { mission.titletxt.text, mission.getbutton.text, mission.goldtxt.text });
+        Assert.Equal(new[] { "item_01", "item_02" }, mission.List_ItemSprite.ConvertAll(x => x.spriteName).ToArray());
+
+        Back();
+        Assert.Null(Top());
+        Assert.Equal(100, SecurityPlayerPrefs.GetInt("MyGold", 0));
+        Assert.Equal("100", WorldMapUI.instance.goldtxt.text);
+        Assert.Equal(new[] { 1, 1, 0 }, gm.m_GameData.MyItemCnt.ToArray());
+        Assert.Equal(1, SecurityPlayerPrefs.GetInt("MyItem1", 0));
+        Assert.Equal(0, TimeManager.Instance.m_missionremaintime);
+    }
+
+    [Fact]
+    public void TransitionsGoOnRestartStartTheSpecialMissionOrEnd()
+    {
+        Fresh.Start();
+        GameManager gm = Map();
+        Scene.Command("send Stage1 OnClick");
+        // the newest stage cleared; a popup back to the map goes on to the next stage
+        gm.m_playnextdir = true;
+        Open<Parent_Pop>(Scene.StarGatePopup).MoveToBottom();
+        Engine.RunUntilIdle(10f);
+        Assert.Equal(GAMESTATE.ThreeMatch, gm.GetGameState());
+        Assert.Equal(2, MatchManager.Instance.m_StageIndex);
+        Assert.Equal(1, SecurityPlayerPrefs.GetInt("CurrentStage", 0));
+
+        // back to the game after a fail: the stage restarts
+        MatchManager.Instance.m_CSD.limit_Move = 1;
+        gm.m_restatchk = true;
+        Open<Parent_Pop>(Scene.StarGatePopup).ComeBackGame();
+        Engine.RunUntilIdle(10f);
+        Assert.Equal(2, MatchManager.Instance.m_StageIndex);
+        Assert.NotEqual(1, MatchManager.Instance.m_CSD.limit_Move);
+        Assert.False(gm.m_restatchk);
+
+        // back to the map after a quit: the game ends
+        Open<Parent_Pop>(Scene.StarGatePopup).MoveToBottom();
+        Engine.RunUntilIdle(10f);
+        Assert.Equal(GAMESTATE.WorldMap, gm.GetGameState());
+
+        // the day's special mission from the map
+        gm.m_specialmissionchk = gm.m_specialmissionstart = true;
+        Open<Parent_Pop>(Scene.StarGatePopup).ComeBackGame();
+        Engine.RunUntilIdle(10f);
+        Assert.Equal(GAMESTATE.ThreeMatch, gm.GetGameState());
+        Assert.Equal(10001, MatchManager.Instance.m_StageIndex);
+        Assert.False(gm.m_specialmissionstart);
     }
 
     [Fact]
@@ -143,23 +218,28 @@ public class PopupTests
     public void NoticeButtonRunsItsActionAndGoldBoxOpeningLeadsToItsPopup()
     {
         Fresh.Start();
-        Fresh.Boot();
-        bool done = false;
-        Popup_Manager.INSTANCE.popup_list[Scene.NoticePopup].GetComponent<NoticePop>().notice_setting("Hello", () => done = true);
-        NoticePop notice = Open<NoticePop>(Scene.NoticePopup);
+        SecurityPlayerPrefs.SetInt("CurrenPart", 1);
+        Map();
+        int done = 0;
+        NoticePop notice = Popup_Manager.INSTANCE.popup_list[Scene.NoticePopup].GetComponent<NoticePop>();
+        notice.notice_setting("Hello", () => done++);
+        Open<NoticePop>(Scene.NoticePopup).ButtonClick();
+        Engine.RunUntilIdle(10f);
         Assert.Equal("Hello", notice.notice_txt.text);
+        Open<NoticePop>(Scene.NoticePopup);
         Back();
-        Assert.False(done || notice.gameObject.activeSelf);
+        Assert.Equal(1, done);
+        Assert.Null(Top());
 
-        GameObject box = Popup_Manager.INSTANCE.GetComponentInChildren<OpenGoldBox>(true).gameObject;
-        box.SetActive(true);
-        Engine.Step();
+        // stage 5's gold box opens when it is cleared as the newest stage
+        Scene.Command("send Stage5 OnClick");
+        GameManager.Instance.newstageclear = true;
+        MatchManager.Instance.EndGame();
         Engine.Step();
         Assert.False(GameManager.Instance.m_isTouch);
         Assert.Equal("buy", SoundManager.Instance.m_Effect.clip.name);
         Engine.RunUntilIdle(10f);
         Assert.Equal("GoldBoxPop", Top());
-        Assert.False(box.activeSelf);
         Assert.True(GameManager.Instance.m_isTouch);
     }
 
