@@ -13,10 +13,6 @@ public class WorldMapTests
         SecurityPlayerPrefs.SetInt("CurrenPart", part);
         SecurityPlayerPrefs.SetInt("CurrentStage", stage);
         GameManager gm = Fresh.Boot();
-        if (Popup_Manager.INSTANCE == null)
-        {
-            Popup_Manager.INSTANCE = new GameObject("Popup_Manager").AddComponent<Popup_Manager>();
-        }
         UI_Main.Instance.PlayClick();
         Engine.Run(0.5f);
         return gm;
