@@ -18,19 +18,6 @@ public class CheatTests
         Scene.Command("send CheatButtons Tap " + Order);
     }
 
-    // The world map's paths: two parts of five stages, each ending at a gateway point.
-    static void WorldMap()
-    {
-        MotionPath[] paths = new MotionPath[2];
-        for (int p = 0; p < paths.Length; p++)
-        {
-            paths[p] = new GameObject("Path" + p).AddComponent<MotionPath>();
-            paths[p].controlPoints = new Vector3[6];
-        }
-        new GameObject("Map").AddComponent<StageItemManager>().motionPath = paths;
-        Engine.Step();
-    }
-
     [Fact]
     public void TheCommandOrderShowsThePanelAndAWrongOrderIsForgottenAfterASecond()
     {
@@ -49,7 +36,6 @@ public class CheatTests
     {
         Fresh.Start();
         Fresh.Boot();
-        WorldMap();
         Unlock();
 
         Scene.Command("send StageInput set_value 7");
@@ -57,17 +43,19 @@ public class CheatTests
         Scene.Command("send CheatStage SubmitCheat");
         Assert.Equal(2f, Time.timeScale);
 
+        // Part 0 has four stages, so stage 7 is part 1's third.
         GameData data = Fresh.Restart().m_GameData;
         Assert.Equal(1, data.CurrentPart);
-        Assert.Equal(1, data.CurrentStage);
+        Assert.Equal(2, data.CurrentStage);
         Assert.Equal(18, data.MyStar);
-        Assert.Equal(100000, data.MyGold);
-        for (int i = 1; i <= 6; i++)
-        {
-            Assert.Equal(3, data.Dic_SSD[i].BestStartCnt);
-            Assert.Equal(9999, data.Dic_SSD[i].BestScore);
-        }
-        Assert.Equal(0, data.Dic_SSD[7].BestStartCnt);
+        Assert.Equal(9999, data.Dic_SSD[6].BestScore);
+        Scene.Command("send UI_Main PlayClick");
+        string map = Scene.Show();
+        Assert.Equal(6, map.Split('\n').Count(line => line.StartsWith("stage") && line.EndsWith("stars 3")));
+        Assert.Contains("stage  7: button", map);
+        Assert.Contains("stage  8: g0, stars 0", map);
+        Assert.Contains("truck  at stage 7", map);
+        Assert.Contains("gold   100000", map);
     }
 
     [Fact]
@@ -75,7 +63,6 @@ public class CheatTests
     {
         Fresh.Start();
         Fresh.Boot();
-        WorldMap();
         Unlock();
         StringWriter log = new StringWriter();
         TextWriter error = Console.Error;

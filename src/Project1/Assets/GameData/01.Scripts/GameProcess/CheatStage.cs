@@ -88,6 +88,8 @@ public class CheatStage : MonoBehaviour {
                     } else {
                         CurrentStage = (StageItemManager.Instance.StageCount[i] - 1);
                     }
+                } else {
+                    break;
                 }
             }
 
