@@ -241,6 +241,12 @@ public class PopupTests
         Engine.RunUntilIdle(10f);
         Assert.Equal("GoldBoxPop", Top());
         Assert.True(GameManager.Instance.m_isTouch);
+
+        // closing the gold box popup moves on to the next stage
+        Back();
+        Engine.RunUntilIdle(10f);
+        Assert.Equal(6, MatchManager.Instance.m_StageIndex);
+        Assert.Equal(1, SecurityPlayerPrefs.GetInt("CurrentStage", 0));
     }
 
     [Fact]

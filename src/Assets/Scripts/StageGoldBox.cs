@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 // The gold box beside a stage button.
@@ -12,5 +13,25 @@ public class StageGoldBox : MonoBehaviour
         WorldMapUI.instance.GoldSetting(StageItemManager.Instance.Gold);
         closebox.SetActive(false);
         openbox.SetActive(true);
+        StartCoroutine(Co_NextStage());
+    }
+
+    // when the gold box popup (9) has been closed, the map moves on as it does after a clear without a box
+    IEnumerator Co_NextStage()
+    {
+        GameObject pop = Popup_Manager.INSTANCE.popup_list[9];
+        while (!pop.activeSelf)
+        {
+            yield return null;
+        }
+        while (pop.activeSelf)
+        {
+            yield return null;
+        }
+        StageItemManager.Instance.goldboxchk = false;
+        if (StageItemManager.Instance.nextplaychk)
+        {
+            StageItemManager.Instance.NextStageMove();
+        }
     }
 }
