@@ -57,6 +57,10 @@ public static partial class Scene
         main.Porcess_txt.text = "100%";
         main.titelbtn = Make<UISprite>("titelbtn", main.Bottom_Anchor.transform);
         main.titelbtn.gameObject.SetActive(false);
+        for (int i = 1; i <= 3; i++)
+        {
+            Make("Button " + i, m);    // the title's state buttons: send UI_Main ButtonClick "Button 1"
+        }
         foreach (UISprite sprite in main.GetComponentsInChildren<UISprite>(true))
         {
             sprite.spriteName = sprite.name;
@@ -152,8 +156,10 @@ public static partial class Scene
                 }
                 if (words.Length > 3)
                 {
-                    GameObject arg = GameObject.Find(words[3]);
-                    target.SendMessage(words[2], arg != null ? (object)arg : words[3]);
+                    // the rest of the line, without surrounding quotes, e.g. "Button 1"
+                    string text = string.Join(" ", words, 3, words.Length - 3).Trim('"');
+                    GameObject arg = GameObject.Find(text);
+                    target.SendMessage(words[2], arg != null ? (object)arg : text);
                 }
                 else
                 {
