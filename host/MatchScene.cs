@@ -26,12 +26,7 @@ public static partial class Scene
         obj.AddComponent<SpriteRenderer>();
         T item = obj.AddComponent<T>();
         item.DestoryScore = 60;
-        for (int i = 0; i < sprites; i++)
-        {
-            Sprite sprite = new Sprite();
-            sprite.name = name + "_" + i;
-            item.m_ListSprite.Add(sprite);
-        }
+        item.m_ListSprite = Sprites(name, sprites);
         return item;
     }
 

@@ -171,7 +171,7 @@ public class MatchManager : MonoBehaviour
             else if ("xycr".IndexOf(c) >= 0)
             {
                 ItemType type = new[] { ItemType.Line_X, ItemType.Line_Y, ItemType.Line_C, ItemType.Rainbow }["xycr".IndexOf(c)];
-                CreateItem(bd, type, type == ItemType.Rainbow ? ColorType.None : (ColorType)UnityEngine.Random.Range(1, m_ColorCount + 1));
+                CreateItem(bd, type, type == ItemType.Rainbow ? ColorType.None : RandomColor());
             }
             else if ("k?t".IndexOf(c) >= 0)
             {
@@ -203,7 +203,7 @@ public class MatchManager : MonoBehaviour
         ColorType color;
         do
         {
-            color = (ColorType)UnityEngine.Random.Range(1, m_ColorCount + 1);
+            color = RandomColor();
         }
         while (SameColor(bd[SQR_DIR.LEFT], bd[SQR_DIR.LEFT] == null ? null : bd[SQR_DIR.LEFT][SQR_DIR.LEFT], color)
             || SameColor(bd[SQR_DIR.TOP], bd[SQR_DIR.TOP] == null ? null : bd[SQR_DIR.TOP][SQR_DIR.TOP], color));
@@ -213,6 +213,11 @@ public class MatchManager : MonoBehaviour
     bool SameColor(Board a, Board b, ColorType color)
     {
         return a != null && b != null && a.m_Item != null && b.m_Item != null && a.m_Item.m_Color == color && b.m_Item.m_Color == color;
+    }
+
+    public ColorType RandomColor()
+    {
+        return (ColorType)UnityEngine.Random.Range(1, m_ColorCount + 1);
     }
 
     public Board GetBoard(int x, int y)
@@ -347,6 +352,7 @@ public class MatchManager : MonoBehaviour
             }
             combined = true;
 
+            Dictionary<Board, KeyValuePair<ItemType, ColorType>> specials = new Dictionary<Board, KeyValuePair<ItemType, ColorType>>();
             foreach (List<Board> group in groups)
             {
                 ItemType type = GetSpecialType(group);
@@ -354,7 +360,7 @@ public class MatchManager : MonoBehaviour
                 if (type != ItemType.None)
                 {
                     Board at = group.FirstOrDefault(bd => switched.Contains(bd)) ?? group[group.Count / 2];
-                    m_SpecialTypes.Add(at, new KeyValuePair<ItemType, ColorType>(type, type == ItemType.Rainbow ? ColorType.None : color));
+                    specials.Add(at, new KeyValuePair<ItemType, ColorType>(type, type == ItemType.Rainbow ? ColorType.None : color));
                 }
                 if (group.Any(bd => bd.m_IsJamBoard))
                 {
@@ -379,14 +385,13 @@ public class MatchManager : MonoBehaviour
             {
                 yield return null;
             }
-            foreach (KeyValuePair<Board, KeyValuePair<ItemType, ColorType>> special in m_SpecialTypes)
+            foreach (KeyValuePair<Board, KeyValuePair<ItemType, ColorType>> special in specials)
             {
                 if (special.Key.m_Item == null)
                 {
                     CreateItem(special.Key, special.Value.Key, special.Value.Value);
                 }
             }
-            m_SpecialTypes.Clear();
             yield return StartCoroutine(Co_Drop());
             switched = new List<Board>();
         }
@@ -399,8 +404,6 @@ public class MatchManager : MonoBehaviour
         return groups.SelectMany(g => g).SelectMany(bd => new[] { bd[SQR_DIR.TOP], bd[SQR_DIR.RIGHT], bd[SQR_DIR.BOTTOM], bd[SQR_DIR.LEFT] })
             .Where(bd => bd != null && bd.m_Item != null && bd.m_Item.ArountBrust).Distinct().ToList();
     }
-
-    Dictionary<Board, KeyValuePair<ItemType, ColorType>> m_SpecialTypes = new Dictionary<Board, KeyValuePair<ItemType, ColorType>>();
 
     // five in a line: rainbow; a row and a column: cross; four in a row: Line_Y, in a column: Line_X
     ItemType GetSpecialType(List<Board> group)
@@ -559,7 +562,7 @@ public class MatchManager : MonoBehaviour
                 }
                 else
                 {
-                    CreateItem(bd, ItemType.Normal, (ColorType)UnityEngine.Random.Range(1, m_ColorCount + 1));
+                    CreateItem(bd, ItemType.Normal, RandomColor());
                 }
             }
         }

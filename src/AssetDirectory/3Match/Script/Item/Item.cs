@@ -99,7 +99,7 @@ public class Item : MonoBehaviour
 
     public ColorType GetColorRandom()
     {
-        return (ColorType)UnityEngine.Random.Range(1, m_MatchMgr.m_ColorCount + 1);
+        return m_MatchMgr.RandomColor();
     }
 
     // a touch: select, switch, or the jelly mon's target
