@@ -121,9 +121,7 @@ public static partial class Scene
         List<Sprite> list = new List<Sprite>();
         for (int i = 0; i < count; i++)
         {
-            Sprite sprite = new Sprite();
-            sprite.name = name + "_" + i;
-            list.Add(sprite);
+            list.Add(Art(name + "_" + i));
         }
         return list;
     }

@@ -73,7 +73,7 @@ public static partial class Scene
         world.mytruckpostion = mytruck.transform;
 
         Background background = Make<SpriteRenderer>("Background", match.transform).gameObject.AddComponent<Background>();
-        background.m_ListBG = Enumerable.Range(0, 5).Select(i => new Sprite { name = "BG" + i }).ToList();
+        background.m_ListBG = Enumerable.Range(0, 5).Select(i => Art("BG" + i)).ToList();
     }
 
     // The match-3 background, and the map as the player sees it: parts near the camera, stage buttons, the character's stage, gold.
