@@ -139,15 +139,31 @@ public static partial class Scene
                 Console.WriteLine(Show());
                 return true;
             case "wait":
+                if (words.Length < 2)
+                {
+                    goto default;
+                }
                 Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
                 return true;
             case "click":
+                if (words.Length < 2)
+                {
+                    goto default;
+                }
                 Engine.Click(line.Trim().Substring(6));
                 break;
             case "key":
+                if (words.Length < 2)
+                {
+                    goto default;
+                }
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 break;
             case "send":
+                if (words.Length < 3)
+                {
+                    goto default;
+                }
                 GameObject target = GameObject.Find(words[1]);
                 if (target == null)
                 {
