@@ -151,6 +151,9 @@ namespace UnityEngine
 
     public sealed class AudioClip : Object
     {
+        internal AudioClip()
+        {
+        }
     }
 
     // no sound device here: it keeps the playing state only

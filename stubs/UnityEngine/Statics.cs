@@ -184,7 +184,7 @@ namespace UnityEngine
 
         private static string Read(string path, out string file)
         {
-            foreach (string ext in new[] { ".json", ".txt", ".bytes", "" })
+            foreach (string ext in new[] { ".json", ".txt", ".bytes", ".wav", "" })
             {
                 file = Path.Combine(Folder, path + ext);
                 if (File.Exists(file))
@@ -213,6 +213,11 @@ namespace UnityEngine
                 JsonConvert.PopulateObject(text, so);
                 so.name = name;
                 return so as T;
+            }
+            if (typeof(T) == typeof(AudioClip))
+            {
+                // no sound device: the clip stands for its file, which is not decoded
+                return new AudioClip { name = name } as T;
             }
             return null;
         }

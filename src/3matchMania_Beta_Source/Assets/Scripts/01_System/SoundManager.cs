@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-// 배경음, 효과음 재생 (설정은 저장값 isEffect / isBGM)
+// 배경음, 효과음 재생 (Resources/Sound, 설정은 저장값 isEffect / isBGM)
 public class SoundManager : Singleton<SoundManager>
 {
     public bool isEffect = true;
@@ -28,7 +28,7 @@ public class SoundManager : Singleton<SoundManager>
         {
             return;
         }
-        m_Effect.clip = new AudioClip { name = name };
+        m_Effect.clip = Resources.Load<AudioClip>("Sound/" + name);
         m_Effect.loop = loop;
         m_Effect.volume = volume;
         m_Effect.Play();
@@ -42,7 +42,7 @@ public class SoundManager : Singleton<SoundManager>
         }
         StopAllCoroutines();
         isFading = false;
-        m_BGM.clip = new AudioClip { name = name };
+        m_BGM.clip = Resources.Load<AudioClip>("Sound/" + name);
         m_BGM.volume = 1f;
         m_BGM.Play();
     }
