@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Play from the title, the world map, moving on after a clear, the match-3 background.
-// The map (host/WorldMapScene.cs): part 0 stages 1-4, part 1 stages 5-8, part 2 stage 9; a gold box on stage 5.
+// The map (host/WorldMapScene.cs): part 0 stages 1-4, part 1 stages 5-8, part 2 stage 9; a gold box on stage 5, a star gate (15 stars) on stage 7.
 public class WorldMapTests
 {
     // A returning player at that place on the map presses play on the title.
@@ -178,6 +178,16 @@ public class WorldMapTests
         Assert.Contains("truck  at stage 5", Scene.Show());
         Assert.True(WorldMapUI.instance.mytruckpostion.gameObject.activeSelf);
 
+        // stage 7 needs 15 stars: the star gate popup opens, the truck stays
+        Fresh.Start();
+        gm = OpenMap(1, 1);
+        Press(6);
+        Clear(3);
+        Engine.Run(3f);
+        Assert.Equal("StarGatePop", Popup_Manager.INSTANCE.TopPopup().name);
+        Assert.Contains("truck  at stage 6", Scene.Show());
+        Assert.Equal(1, SecurityPlayerPrefs.GetInt("CurrentStage", 0));
+
         // stage 9 is the last: nothing moves
         Fresh.Start();
         gm = OpenMap(2, 0);
@@ -211,7 +221,6 @@ public class WorldMapTests
         GameManager gm = Fresh.Boot();
         StageItemManager.Instance.nowPart = 2;
         gm.SetGameState(GAMESTATE.ThreeMatch);
-        // the last line of OnEnable sets the first sprite for every part, as written
-        Assert.Contains("bg     Background: BG0", Scene.Show());
+        Assert.Contains("bg     Background: BG1", Scene.Show());
     }
 }

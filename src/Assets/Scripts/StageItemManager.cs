@@ -159,6 +159,12 @@ public class StageItemManager : MonoBehaviour
                             GoldBoxStage.Add(target);
                         }
 
+                        if (Singleton<TableDataManager>.Instance.m_GateWay.Find(r => r.stage == target.StageNumber + 1) != null)
+                        {
+                            target.NeedStar = Singleton<TableDataManager>.Instance.m_GateWay.Find(r => r.stage == target.StageNumber + 1).needstar;
+                            GateWayStage.Add(target);
+                        }
+
                         nextstage = false;
 
                         if (target.StageNumber > TotalnowStage)
@@ -251,7 +257,7 @@ public class StageItemManager : MonoBehaviour
                     TotalnowStage++;
                     CurrentStageSetting();
 
-                    switch (GameManager.Instance.m_WorldData.m_DicMissionType[TotalnowStage.ToString()])
+                    switch (GameManager.Instance.m_WorldData.m_DicMissionType[(TotalnowStage + 1).ToString()])
                     {
                         case MissionType.OrderN:
                         case MissionType.OrderS:

@@ -28,6 +28,12 @@ public class GoldBoxStageData
     public int gold;
 }
 
+public class GateWayData
+{
+    public int stage;
+    public int needstar;
+}
+
 public class LocalizeData
 {
     public int index;
@@ -49,7 +55,7 @@ public class TableDataManager : Singleton<TableDataManager>
     public List<MissionGoldData> m_missiongold;
     public List<FoodtruckData> m_Foodtruck;
     public List<GoldBoxStageData> m_GoldBoxStage;
-    public List<Dictionary<string, object>> m_GateWay;
+    public List<GateWayData> m_GateWay;
     public List<Dictionary<string, object>> m_DailyReward;
     public List<Dictionary<string, object>> m_BuyGold;
     public List<Dictionary<string, object>> m_FreeCoinReward;
@@ -64,7 +70,7 @@ public class TableDataManager : Singleton<TableDataManager>
 
     public void Load_GateWay()
     {
-        m_GateWay = LoadTable<Dictionary<string, object>>("GateWay");
+        m_GateWay = LoadTable<GateWayData>("GateWay");
     }
 
     public void Load_GoldBox()

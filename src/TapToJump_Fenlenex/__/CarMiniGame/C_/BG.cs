@@ -37,6 +37,5 @@ public class Background : MonoBehaviour
 			this.m_Renderer.sprite = this.m_ListBG[2];
 			break;
 		}
-		this.m_Renderer.sprite = this.m_ListBG[0];
 	}
 }
