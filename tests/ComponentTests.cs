@@ -78,15 +78,14 @@ public class ComponentTests
         go.AddComponent<AddUITextList>();
         go.SetActive(true);
         Engine.Step();
-        // Awake adds once itself, then the engine's OnEnable adds again
-        Assert.Equal("Credits\nCredits", list.textLabel.text);
+        Assert.Equal("Credits", list.textLabel.text);
         Assert.Equal(0f, list.scrollBar.value);
 
         list.scrollBar.value = 1f;
         go.SetActive(false);
         go.SetActive(true);
         Engine.Step();
-        Assert.Equal("Credits\nCredits\nCredits", list.textLabel.text);
+        Assert.Equal("Credits\nCredits", list.textLabel.text);
         Assert.Equal(0f, list.scrollBar.value);
     }
 

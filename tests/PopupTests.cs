@@ -147,6 +147,7 @@ public class PopupTests
         Fresh.Start();
         GameManager gm = Map();
         TimeManager.Instance.m_missionremaintime = 100;
+        TableDataManager.Instance.m_missiongold[0].item[1] = 3;
         Scene.Command("send MissionButton OnClick");
         MissionRewardPop mission = Popup_Manager.INSTANCE.popup_list[Scene.MissionRewardPopup].GetComponent<MissionRewardPop>();
         Assert.Equal(new[] { "Mission Reward", "Get", "100" }, new[] { mission.titletxt.text, mission.getbutton.text, mission.goldtxt.text });
@@ -156,8 +157,8 @@ public class PopupTests
         Assert.Null(Top());
         Assert.Equal(100, SecurityPlayerPrefs.GetInt("MyGold", 0));
         Assert.Equal("100", WorldMapUI.instance.goldtxt.text);
-        Assert.Equal(new[] { 1, 1, 0 }, gm.m_GameData.MyItemCnt.ToArray());
-        Assert.Equal(1, SecurityPlayerPrefs.GetInt("MyItem1", 0));
+        Assert.Equal(new[] { 1, 3, 0 }, gm.m_GameData.MyItemCnt.ToArray());
+        Assert.Equal(3, SecurityPlayerPrefs.GetInt("MyItem1", 0));
         Assert.Equal(0, TimeManager.Instance.m_missionremaintime);
     }
 

@@ -63,7 +63,7 @@ public class MissionRewardPop : BackClickPop {
                 break;
 
             int m_ItemIndex = (int)List_Item[i];
-            GameManager.Instance.m_GameData.MyItemCnt[m_ItemIndex]++;
+            GameManager.Instance.m_GameData.MyItemCnt[m_ItemIndex] += List_ItemCnt[i];
             SecurityPlayerPrefs.SetInt("MyItem" + m_ItemIndex, GameManager.Instance.m_GameData.MyItemCnt[m_ItemIndex]);
         }
     }

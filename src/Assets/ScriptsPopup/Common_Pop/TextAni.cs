@@ -9,8 +9,6 @@ public class AddUITextList : MonoBehaviour
     {
         m_UITextList = GetComponent<UITextList>();
         m_Text = string.Copy(m_UITextList.textLabel.text);
-
-        OnEnable();
     }
 
 	void OnEnable ()
