@@ -106,6 +106,12 @@ public class UI_Main : UI_Base
             case "FI":// alpha 2
             case "HUN"://alpha 3
             case "HU":// alpha 2  
+            case "NOR"://alpha 3
+            case "NO":// alpha 2
+            case "ISL"://alpha 3
+            case "IS":// alpha 2
+            case "LIE"://alpha 3
+            case "LI":// alpha 2
                 return true;
 
             default:

@@ -181,7 +181,7 @@ public class GameManager : MonoBehaviour {
             var addresses = System.Net.Dns.GetHostEntry(ntpServer).AddressList;
 
             //The UDP port number assigned to NTP is 123
-            var ipEndPoint = new System.Net.IPEndPoint(addresses[0], 123);
+            var ipEndPoint = new System.Net.IPEndPoint(Array.Find(addresses, a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork), 123);
             //NTP uses UDP
 
             using (var socket = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork,

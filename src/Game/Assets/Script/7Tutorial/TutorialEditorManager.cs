@@ -78,7 +78,7 @@ public class TutorialEditorManager : MonoBehaviour
             var paseInfo = TutorialPases[i].GetInfo();
             if(InfoToBeCreated.m_TextTableIndex.Count > i)
                 paseInfo.TextTableIndex = InfoToBeCreated.m_TextTableIndex[i];
-            else
+            else if (InfoToBeCreated.m_TextTableIndex.Count > 0)
                 paseInfo.TextTableIndex = InfoToBeCreated.m_TextTableIndex[InfoToBeCreated.m_TextTableIndex.Count - 1];
             infos.Add(paseInfo);
 

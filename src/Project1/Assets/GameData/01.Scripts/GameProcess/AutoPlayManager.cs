@@ -389,6 +389,7 @@ public class AutoPlayManager : MonoBehaviour {
     /// <returns></returns>
     private int GetAroundMissionWeight(Board bd, bool isAroundBrust) {
         int c = 0;
+        List<Board> checkedBoards = new List<Board>(CheckBrustAroundBoards);
         foreach(MissionInfo info in MissionInfos) {
             switch(info.type) {
                 case MissionType.OrderN:
@@ -398,7 +399,7 @@ public class AutoPlayManager : MonoBehaviour {
                 case MissionType.IceCream:
                 case MissionType.Stele:
                     for(int i = 1; i <= 4; i++) {
-                        if(!CheckBrustAroundBoards.Contains(bd[i]) && bd[i] != null && !isAroundBrust) {
+                        if(!checkedBoards.Contains(bd[i]) && bd[i] != null && !isAroundBrust) {
                             c = c + ((bd[i].ItemAroundSameKind(info.kind)) ? 1 : 0);
 
                             /// 크래커는 특별케이스 (색상체크)
@@ -434,6 +435,7 @@ public class AutoPlayManager : MonoBehaviour {
     /// <returns></returns>
     private int GetBoardMissionWeight(Board bd, bool isJamExistence = false) {
         int c = 0;
+        bool isChecked = CheckBrustBoards.Contains(bd);
         foreach(MissionInfo info in MissionInfos) {
             switch(info.type) {
                 case MissionType.OrderN:
@@ -442,7 +444,7 @@ public class AutoPlayManager : MonoBehaviour {
                 case MissionType.Bear:
                 case MissionType.IceCream:
                 case MissionType.Stele:
-                    if(!CheckBrustBoards.Contains(bd)) {
+                    if(!isChecked) {
                         c = c + ((bd.ItemSameKind(info.kind)) ? 1 : 0);
                         c = c + bd.PanelSameKind(info.kind);
                         CheckBrustBoards.Add(bd);
