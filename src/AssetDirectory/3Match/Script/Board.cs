@@ -70,7 +70,7 @@ public class Board : MonoBehaviour
     }
 
     // same-coloured items in a row from the next board on in that direction; the flag is set when one stands on jam
-    public int FindMatches_Dir_Recursive(ColorType color, SQR_DIR dir, ref bool isButterflyCheck, int count)
+    public int FindMatches_Dir_Recursive(ColorType color, SQR_DIR dir, ref bool isJamExistence, int count)
     {
         Board next = this[dir];
         if (color == ColorType.None || next == null || next.m_Item == null || next.m_Item.m_Color != color)
@@ -79,20 +79,20 @@ public class Board : MonoBehaviour
         }
         if (next.m_IsJamBoard)
         {
-            isButterflyCheck = true;
+            isJamExistence = true;
         }
-        return next.FindMatches_Dir_Recursive(color, dir, ref isButterflyCheck, count + 1);
+        return next.FindMatches_Dir_Recursive(color, dir, ref isJamExistence, count + 1);
     }
 
-    // the boards within range; with flag the diagonal ones too
-    public List<Board> GetBoardAround(int range, bool flag)
+    // the boards within range; with includeDiagonal the diagonal ones too
+    public List<Board> GetBoardAround(int range, bool includeDiagonal)
     {
         List<Board> list = new List<Board>();
         foreach (Board bd in MatchManager.Instance.m_ListBoard)
         {
             int dx = Math.Abs(bd.X - X);
             int dy = Math.Abs(bd.Y - Y);
-            if (bd != this && dx <= range && dy <= range && (flag || dx + dy <= range))
+            if (bd != this && dx <= range && dy <= range && (includeDiagonal || dx + dy <= range))
             {
                 list.Add(bd);
             }

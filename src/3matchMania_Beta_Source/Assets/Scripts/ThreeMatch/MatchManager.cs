@@ -511,7 +511,7 @@ public class MatchManager : MonoBehaviour
     // a jelly mon of the item's colour beside it, not full yet, eats it
     void JellyMonEat(Item item)
     {
-        for (int d = 1; d <= 4; d++)
+        for (int d = (int)SQR_DIR.TOP; d <= (int)SQR_DIR.LEFT; d++)
         {
             JellyMon jelly = item.m_Board[d] == null ? null : item.m_Board[d].m_Item as JellyMon;
             if (jelly != null && jelly.m_Color == item.m_Color && !jelly.m_IsFull)
@@ -683,18 +683,18 @@ public class MatchManager : MonoBehaviour
         GameManager.Instance.SetGameState(GAMESTATE.WorldMap);
     }
 
-    // a failed play: flag when the player replays before the moves ran out
-    public void StageFailCount(bool flag)
+    // a failed play: replay when the player replays before the moves ran out
+    public void StageFailCount(bool replay)
     {
         SSD ssd = GameManager.Instance.m_GameData.SSD_GetData(m_StageIndex);
         ssd.FailCount++;
         ssd.TotalFailCnt++;
         GameManager.Instance.m_GameData.SSD_Save(m_StageIndex, ssd);
-        Debug.Log("StageFailCount " + m_StageIndex + (flag ? " (replay)" : "") + " : " + ssd.FailCount);
+        Debug.Log("StageFailCount " + m_StageIndex + (replay ? " (replay)" : "") + " : " + ssd.FailCount);
     }
 
-    public void Analytics_GameEnd(bool flag)
+    public void Analytics_GameEnd(bool clear)
     {
-        GoogleAnalytics_Manager.Instance.LogEvent_GameEnd(m_StageIndex, flag, m_Score, m_CSD.limit_Move);
+        GoogleAnalytics_Manager.Instance.LogEvent_GameEnd(m_StageIndex, clear, m_Score, m_CSD.limit_Move);
     }
 }

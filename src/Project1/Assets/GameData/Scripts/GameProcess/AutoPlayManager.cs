@@ -86,18 +86,18 @@ public class AutoPlayManager : MonoBehaviour {
 
     private void PriorityMaching() {
 
-        int maxNum = 0;
+        int maxPriority = 0;
         int maxMatchingPriority = 0;
 
         for(int i = 0; i < AutoMatchDatas.Count; i++) {
 
-            if(maxNum < AutoMatchDatas[i].Priority) {
-                maxNum = AutoMatchDatas[i].Priority;
+            if(maxPriority < AutoMatchDatas[i].Priority) {
+                maxPriority = AutoMatchDatas[i].Priority;
                 maxMatchingPriority = (int)AutoMatchDatas[i].MatchingType;
                 ChoseData = AutoMatchDatas[i];
-            } else if(maxNum != 0 && maxNum <= AutoMatchDatas[i].Priority && maxMatchingPriority < (int)AutoMatchDatas[i].MatchingType) {
+            } else if(maxPriority != 0 && maxPriority <= AutoMatchDatas[i].Priority && maxMatchingPriority < (int)AutoMatchDatas[i].MatchingType) {
                 maxMatchingPriority = (int)AutoMatchDatas[i].MatchingType;
-                maxNum = AutoMatchDatas[i].Priority;
+                maxPriority = AutoMatchDatas[i].Priority;
                 ChoseData = AutoMatchDatas[i];
             }
         
@@ -134,25 +134,25 @@ public class AutoPlayManager : MonoBehaviour {
         for(int k = MatchManager.Instance.m_ListBoard.Count - 1; k >= 0; --k) {
             bd = MatchManager.Instance.m_ListBoard[k];
             if(bd.IsNowItemSwitch && bd.IsNowItemMatch) {                
-                for(var l = 1; l <= 4; ++l) {
-                    AutoMatchData data = GetPossibleMatch(bd[(SQR_DIR)l], bd.m_Item.m_Color, GetReverseSQR((SQR_DIR)l));
+                for(SQR_DIR dir = SQR_DIR.TOP; dir <= SQR_DIR.LEFT; ++dir) {
+                    AutoMatchData data = GetPossibleMatch(bd[dir], bd.m_Item.m_Color, GetReverseSQR(dir));
                     if(data != null) {
                         AddMatchData(data);
                     }
-                    if(IsPossibleCombin(bd,bd[(SQR_DIR)l])) {
-                        ItemType et = ItemType.CondItem_Last;
+                    if(IsPossibleCombin(bd,bd[dir])) {
+                        ItemType type = ItemType.CondItem_Last;
                         int priority = 3;
                         int burstCount = 0;
 
                         if(bd.m_Item != null && bd.m_Item.m_ItemType == ItemType.Rainbow && 
-                            bd[(SQR_DIR)l].m_Item != null && bd[(SQR_DIR)l].m_Item.m_ItemType == ItemType.Normal ||
+                            bd[dir].m_Item != null && bd[dir].m_Item.m_ItemType == ItemType.Normal ||
                             bd.m_Item != null && bd.m_Item.m_ItemType == ItemType.Normal && 
-                            bd[(SQR_DIR)l].m_Item != null && bd[(SQR_DIR)l].m_Item.m_ItemType == ItemType.Rainbow) {
-                            et = ItemType.Normal;
+                            bd[dir].m_Item != null && bd[dir].m_Item.m_ItemType == ItemType.Rainbow) {
+                            type = ItemType.Normal;
                             priority = 0;
                         }
 
-                        AddMatchData(new AutoMatchData(bd.m_Item, bd[(SQR_DIR)l].m_Item, et, 0, burstCount, priority));
+                        AddMatchData(new AutoMatchData(bd.m_Item, bd[dir].m_Item, type, 0, burstCount, priority));
                     }
                 }
             }
@@ -176,28 +176,28 @@ public class AutoPlayManager : MonoBehaviour {
             return null;
 
         if(bd.IsNowItemSwitch) {
-            List<int> dir = new List<int>();
-            bool isButterflyCheck = false;
+            List<int> counts = new List<int>();
+            bool isJamExistence = false;
 
-            for(var m = 1; m <= 4; ++m) {
-                dir.Add(bd.FindMatches_Dir_Recursive(color, (SQR_DIR)m, ref isButterflyCheck, 0));
+            for(SQR_DIR dir = SQR_DIR.TOP; dir <= SQR_DIR.LEFT; ++dir) {
+                counts.Add(bd.FindMatches_Dir_Recursive(color, dir, ref isJamExistence, 0));
             }
 
             /// 타입 체크            
-            type = GetMachingType(dir, exception, bd, color);
+            type = GetMachingType(counts, exception, bd, color);
 
             /// 방향 체크            
             if(exception != SQR_DIR.LEFT) {
-                XmatchWaitCount += dir[(int)SQR_DIR.LEFT - 1];
+                XmatchWaitCount += counts[(int)SQR_DIR.LEFT - 1];
             }
             if(exception != SQR_DIR.RIGHT) {
-                XmatchWaitCount += dir[(int)SQR_DIR.RIGHT - 1];
+                XmatchWaitCount += counts[(int)SQR_DIR.RIGHT - 1];
             }
             if(exception != SQR_DIR.TOP) {
-                YmatchWaitCount += dir[(int)SQR_DIR.TOP - 1];
+                YmatchWaitCount += counts[(int)SQR_DIR.TOP - 1];
             }
             if(exception != SQR_DIR.BOTTOM) {
-                YmatchWaitCount += dir[(int)SQR_DIR.BOTTOM - 1];
+                YmatchWaitCount += counts[(int)SQR_DIR.BOTTOM - 1];
             }
 
             //매치가 되는 보드의 카운트 3개 체크//이동할 블록이 매치에 참여하는지 검증
@@ -209,10 +209,10 @@ public class AutoPlayManager : MonoBehaviour {
                     /// Cross 할 때는 X축과 Y축 전부 다 검출함
                     
                     /// missionChe true -> 미션 가중치  false -> 방해 가중치
-                    missionWeight = GetTotalBrustCount(dir, exception, bd, type==ItemType.Butterfly, true, isButterflyCheck);
+                    missionWeight = GetTotalBrustCount(counts, exception, bd, type==ItemType.Butterfly, true, isJamExistence);
 
                     /// 방해물 터지는 체크
-                    brustCount = GetTotalBrustCount(dir, exception, bd, type == ItemType.Butterfly, false, isButterflyCheck);
+                    brustCount = GetTotalBrustCount(counts, exception, bd, type == ItemType.Butterfly, false, isJamExistence);
 
                     return new AutoMatchData(bd.m_Item, bd[exception].m_Item, type, missionWeight, brustCount, 0);
                 }
@@ -398,7 +398,7 @@ public class AutoPlayManager : MonoBehaviour {
                 case MissionType.Bear:
                 case MissionType.IceCream:
                 case MissionType.Stele:
-                    for(int i = 1; i <= 4; i++) {
+                    for(int i = (int)SQR_DIR.TOP; i <= (int)SQR_DIR.LEFT; i++) {
                         if(!checkedBoards.Contains(bd[i]) && bd[i] != null && !isAroundBrust) {
                             c = c + ((bd[i].ItemAroundSameKind(info.kind)) ? 1 : 0);
 
@@ -476,7 +476,7 @@ public class AutoPlayManager : MonoBehaviour {
     /// <returns></returns>
     private int GetAroundBrustCount(Board bd, bool isAroundBrust) {
         int c = 0;
-        for(int i = 1; i <= 4; i++) {
+        for(int i = (int)SQR_DIR.TOP; i <= (int)SQR_DIR.LEFT; i++) {
             if(!CheckBrustAroundBoards.Contains(bd[i]) && bd[i] != null && !isAroundBrust) {
                 c = c + ((bd[i].IsItemArountBrust) ? 1 : 0);
                 c = c + bd[i].PanelAroundBrustCount();
