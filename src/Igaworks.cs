@@ -30,8 +30,8 @@ public class IgaworksSample : MonoBehaviour
 
 		float statePosX = Screen.width / 2;
 		float stateWidth = 50;
-		float stateHeight = 135;
-		float stateLabelHeight = 50;
+		float buttonWidth = 135;
+		float buttonHeight = 50;
 		float stateCount = 2;
 		float statePosY = 70;
 
@@ -48,7 +48,7 @@ public class IgaworksSample : MonoBehaviour
 
 		GUI.Label (new Rect (10, 20, 400, 20), "Igaworks AD Sample App", btnStyle);
 
-		if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show Offers", buttonState)) {
+		if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show Offers", buttonState)) {
             Dictionary<string, string> dic = new Dictionary<string, string>();
             dic.Add("age", "10");
             dic.Add("gender", "Male");
@@ -60,7 +60,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "Set Theme(for test)", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "Set Theme(for test)", buttonState))
         {
             AdPopcornOfferwallPluginIOS.AdPopcornOfferwallSetCallbackHandler("IgaworksSample");
             AdPopcornOfferwallPluginIOS.SetAdPopcornOfferwallTitle("Test Offerwall");
@@ -70,7 +70,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Load VideoAd", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Load VideoAd", buttonState)) {
 			AdPopcornOfferwallPluginIOS.AdPopcornOfferwallSetCallbackHandler ("IgaworksSample");
 			AdPopcornOfferwallPluginIOS.LoadVideAd (true);
 		}
@@ -78,7 +78,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show VideoAd", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show VideoAd", buttonState)) {
 			AdPopcornOfferwallPluginIOS.AdPopcornOfferwallSetCallbackHandler ("IgaworksSample");
 			AdPopcornOfferwallPluginIOS.ShowVideoAdWithViewController (true);
 		}
@@ -86,42 +86,42 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "AdBrix FTE Activity", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "AdBrix FTE Activity", buttonState)) {
 			AdBrixPluginIOS.FirstTimeExperience ("NotifyPid");
 		}
         newLine++;
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "AdBrix Retention Activity", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "AdBrix Retention Activity", buttonState)) {
 			AdBrixPluginIOS.Retention ("activity_2");
 		}
         newLine++;
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "AdBrix Buy Activity", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "AdBrix Buy Activity", buttonState)) {
 			AdBrixPluginIOS.Buy ("activity_3");
 		}
         newLine++;
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Cross Promotion AD", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Cross Promotion AD", buttonState)) {
 			AdBrixPluginIOS.CrossPromotionShowAD ("game_end");
 		}
         newLine++;
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show Viral CPI Notice", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show Viral CPI Notice", buttonState)) {
 			AdBrixPluginIOS.ShowViralCPINotice ();
 		}
         newLine++;
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Get Nanoo FanPage", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Get Nanoo FanPage", buttonState)) {
 			IgaworksNanooPluginIOS.IgaworksNanooSetCallbackHandler ("IgaworksSample");
 			IgaworksNanooPluginIOS.GetNanooFanPage ();
 		}
@@ -129,7 +129,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show Coupon", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show Coupon", buttonState)) {
 			IgaworksCouponPluginIOS.IgaworksCouponSetCallbackHandler ("IgaworksSample");
 			IgaworksCouponPluginIOS.ShowCoupon ();
 		}
@@ -137,7 +137,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show Banner", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show Banner", buttonState)) {
 			AdPopcornDAPluginIOS.AdPopcornDASetCallbackHandler ("IgaworksSample");
 			AdPopcornDAPluginIOS.DAInitWithBannerViewSize (0, 0.0f, 518.0f, "YOUR_MEDIA_KEY", "YOUR_BANNER_SPOT_KEY");
 			AdPopcornDAPluginIOS.DABannerViewSetAdRefreshRate (37);
@@ -147,14 +147,14 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Hide Banner", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Hide Banner", buttonState)) {
 			AdPopcornDAPluginIOS.DACloseBannerView ();
 		}
         newLine++;
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show Interstital Ad", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show Interstital Ad", buttonState)) {
 			AdPopcornDAPluginIOS.AdPopcornDASetCallbackHandler ("IgaworksSample");
 			AdPopcornDAPluginIOS.DAInterstitialAdInitWithKey ("YOUR_MEDIA_KEY", "YOUR_INTERSTITIAL_SPOT_KEY");
 			AdPopcornDAPluginIOS.DAInterstitialAdSetDelegate ();
@@ -163,7 +163,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show Popup Ad", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show Popup Ad", buttonState)) {
 			AdPopcornDAPluginIOS.AdPopcornDASetCallbackHandler ("IgaworksSample");
 			AdPopcornDAPluginIOS.DAPopupAdInitWithKey ("YOUR_MEDIA_KEY", "YOUR_POPUP_SPOT_KEY");
 			AdPopcornDAPluginIOS.DAPopupAdSetDelegate ();
@@ -172,7 +172,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show OneSpot Ad", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show OneSpot Ad", buttonState)) {
 			AdPopcornDAPluginIOS.AdPopcornDASetCallbackHandler ("IgaworksSample");
 			AdPopcornDAPluginIOS.DAOneSpotAdInitWithKey ("YOUR_ONESPOT_MEDIA_KEY", "YOUR_ONESPOT_SPOT_KEY");
 			AdPopcornDAPluginIOS.DAOneSpotAdSetDelegate ();
@@ -181,7 +181,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Request Native Ad", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Request Native Ad", buttonState)) {
 			AdPopcornDAPluginIOS.AdPopcornDASetCallbackHandler ("IgaworksSample");
 			AdPopcornDAPluginIOS.DANativeAdInitWithKey ("YOUR_MEDIA_KEY", "YOUR_NATIVE_SPOT_KEY");
 			AdPopcornDAPluginIOS.DANativeAdSetDelegate ();
@@ -191,7 +191,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "Show LiveOps Popup", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "Show LiveOps Popup", buttonState)) {
 			LiveOpsPluginIOS.LiveOpsSetCallbackHandler ("IgaworksSample");
 			LiveOpsPluginIOS.LiveOpsPopupGetPopups ();
 		}
@@ -199,7 +199,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button (new Rect (10 + stateHeight * (newLine % 3), 50 + stateLabelHeight* (countLine/3), stateHeight, stateLabelHeight), "LiveOps SetTargeting", buttonState)) {
+        if (GUI.Button (new Rect (10 + buttonWidth * (newLine % 3), 50 + buttonHeight* (countLine/3), buttonWidth, buttonHeight), "LiveOps SetTargeting", buttonState)) {
 			LiveOpsPluginIOS.LiveOpsSetCallbackHandler ("IgaworksSample");
 			LiveOpsPluginIOS.LiveOpsSetTargetingNumberData (86, "age");
 		}
@@ -208,7 +208,7 @@ public class IgaworksSample : MonoBehaviour
 
         // CPE ==================
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "AdBrix CPE Call", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "AdBrix CPE Call", buttonState))
         {
             AdBrixPluginIOS.FirstTimeExperience("kakaologin");
         }
@@ -218,7 +218,7 @@ public class IgaworksSample : MonoBehaviour
 
         // CommerceV2 ==================
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 Purchase", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 Purchase", buttonState))
         {
             string currency = AdBrixPluginIOS.AdBrixCurrencyName(1);
             string paymentMethodName = AdBrixPluginIOS.AdBrixPaymentMethodName(4);
@@ -228,7 +228,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 PurchaseII", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 PurchaseII", buttonState))
         {
 
             Dictionary<string, string> attrDic = new Dictionary<string, string>();
@@ -248,7 +248,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 PurchaseBulk", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 PurchaseBulk", buttonState))
         {
 
             List<AdBrixCommerceProductModel> products = new List<AdBrixCommerceProductModel>();
@@ -274,7 +274,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 DeeplinkOpen", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 DeeplinkOpen", buttonState))
         {
 
             AdBrixPluginIOS.Commerce.DeeplinkOpen("DeeplinkOpenURL");
@@ -284,7 +284,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 ProductView", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 ProductView", buttonState))
         {
 
             Dictionary<string, string> attrDic = new Dictionary<string, string>();
@@ -304,7 +304,7 @@ public class IgaworksSample : MonoBehaviour
         countLine++;
 
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 Refund", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 Refund", buttonState))
         {
 
             Dictionary<string, string> attrDic = new Dictionary<string, string>();
@@ -322,7 +322,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 RefundBulk", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 RefundBulk", buttonState))
         {
 
             List<AdBrixCommerceProductModel> products = new List<AdBrixCommerceProductModel>();
@@ -347,7 +347,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 AddToCart", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 AddToCart", buttonState))
         {
 
             Dictionary<string, string> attrDic = new Dictionary<string, string>();
@@ -366,7 +366,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 AddToCartBulk", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 AddToCartBulk", buttonState))
         {
 
             List<AdBrixCommerceProductModel> products = new List<AdBrixCommerceProductModel>();
@@ -392,7 +392,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 Login", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 Login", buttonState))
         {
 
             AdBrixPluginIOS.Commerce.Login("_iga_test_usn_");
@@ -402,7 +402,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 AddToWishList", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 AddToWishList", buttonState))
         {
 
             Dictionary<string, string> attrDic = new Dictionary<string, string>();
@@ -421,7 +421,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 CategoryView", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 CategoryView", buttonState))
         {
 
             AdBrixPluginIOS.Commerce.CategoryView(AdBrixCommerceProductCategoryModel.create("Cat1", "Cat2", "Cat3", "Cat4", "Cat5"));
@@ -431,7 +431,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 ReviewOrder", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 ReviewOrder", buttonState))
         {
 
             Dictionary<string, string> attrDic = new Dictionary<string, string>();
@@ -450,7 +450,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 ReviewOrderBulk", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 ReviewOrderBulk", buttonState))
         {
 
             List<AdBrixCommerceProductModel> products = new List<AdBrixCommerceProductModel>();
@@ -476,7 +476,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 PaymentView", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 PaymentView", buttonState))
         {
 
             List<AdBrixCommerceProductModel> products = new List<AdBrixCommerceProductModel>();
@@ -502,7 +502,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 Search", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 Search", buttonState))
         {
 
             List<AdBrixCommerceProductModel> products = new List<AdBrixCommerceProductModel>();
@@ -528,7 +528,7 @@ public class IgaworksSample : MonoBehaviour
         newLine++;
         countLine++;
 
-        if (GUI.Button(new Rect(10 + stateHeight * (newLine % 3), 50 + stateLabelHeight * (countLine / 3), stateHeight, stateLabelHeight), "CV2 Share", buttonState))
+        if (GUI.Button(new Rect(10 + buttonWidth * (newLine % 3), 50 + buttonHeight * (countLine / 3), buttonWidth, buttonHeight), "CV2 Share", buttonState))
         {
 
             Dictionary<string, string> attrDic = new Dictionary<string, string>();
@@ -572,8 +572,8 @@ public class IgaworksSample : MonoBehaviour
 
     public void HandleDidSaveConversionKey(string conversionInfo)
     {
-        string[] choppedResultRewardCompleteResult = conversionInfo.Split(',');
-        Debug.Log("IgaworksSample : HandleDidSaveConversionKey " + choppedResultRewardCompleteResult[0] + ", " + choppedResultRewardCompleteResult[1]);
+        string[] choppedConversionInfo = conversionInfo.Split(',');
+        Debug.Log("IgaworksSample : HandleDidSaveConversionKey " + choppedConversionInfo[0] + ", " + choppedConversionInfo[1]);
     }
 
     public void HandleDidReceiveDeeplink (string deepLink)

@@ -578,7 +578,7 @@ public class StageItemManager : MonoBehaviour
         return chk;
     }
 
-    public void StageSartSetting(int cnt)
+    public void StageStarSetting(int cnt)
     {
         TotalStage[nowplaystage].aquiredStarSetting(cnt);
     }

@@ -30,7 +30,7 @@ public class WorldMapUI : UI_Base
 
         if (GameManager.Instance.newstageclear)
         {
-            manager.StageSartSetting(manager.rewardstar);
+            manager.StageStarSetting(manager.rewardstar);
             manager.GoldBoxAchive();
         }
     }

@@ -62,9 +62,9 @@ public class MissionRewardPop : BackClickPop {
             if (i >= 2)
                 break;
 
-            int m_ItemIndex = (int)List_Item[i];
-            GameManager.Instance.m_GameData.MyItemCnt[m_ItemIndex] += List_ItemCnt[i];
-            SecurityPlayerPrefs.SetInt("MyItem" + m_ItemIndex, GameManager.Instance.m_GameData.MyItemCnt[m_ItemIndex]);
+            int itemIndex = (int)List_Item[i];
+            GameManager.Instance.m_GameData.MyItemCnt[itemIndex] += List_ItemCnt[i];
+            SecurityPlayerPrefs.SetInt("MyItem" + itemIndex, GameManager.Instance.m_GameData.MyItemCnt[itemIndex]);
         }
     }
 

@@ -28,10 +28,10 @@ public class PausePop : BackClickPop
 
     public void optionchk()
     {
-        bool ischk1 = SecurityPlayerPrefs.GetBool("isEffect", true);
-        bool ischk2 = SecurityPlayerPrefs.GetBool("isBGM", true);
+        bool isEffectOn = SecurityPlayerPrefs.GetBool("isEffect", true);
+        bool isBgmOn = SecurityPlayerPrefs.GetBool("isBGM", true);
 
-        if (!ischk1)
+        if (!isEffectOn)
         {
             effect_off.gameObject.SetActive(true);
         }
@@ -39,7 +39,7 @@ public class PausePop : BackClickPop
         {
             effect_off.gameObject.SetActive(false);
         }
-        if (!ischk2)
+        if (!isBgmOn)
         {
             bgsound_off.gameObject.SetActive(true);
         }

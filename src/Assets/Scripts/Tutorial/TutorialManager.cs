@@ -29,7 +29,7 @@ public class TutorialManager : MonoBehaviour
 
     private int orderCount;
     private int orderIndex;
-    private bool pase;
+    private bool emptySectionSkipped;
     private int OnCachItemIndex = -1;
 
     public void Awake()
@@ -70,11 +70,11 @@ public class TutorialManager : MonoBehaviour
         else
         {
             orderCount++;
-            if (index == 0 || pase || CurrentInfo.Pases[PaseIndex].SectionrList[orderIndex].isReady(orderCount))
+            if (index == 0 || emptySectionSkipped || CurrentInfo.Pases[PaseIndex].SectionrList[orderIndex].isReady(orderCount))
             {
                 if (CurrentInfo.Pases[PaseIndex].SectionrList[index].OrderList.Count == 0)
                 {
-                    pase = true;
+                    emptySectionSkipped = true;
                     orderCount = 0;
                     NextActor(index + 1);
                 }
@@ -82,7 +82,7 @@ public class TutorialManager : MonoBehaviour
                 {
                     CurrentInfo.Pases[PaseIndex].SectionrList[index].Actor();
                     orderCount = 0;
-                    pase = false;
+                    emptySectionSkipped = false;
                     orderIndex = index;
                 }
             }
@@ -200,12 +200,12 @@ public class TutorialManager : MonoBehaviour
     }
     void InitInfo(TutorialInfo tutorialInfo)
     {
-        foreach (var ud in tutorialInfo.Pases)
+        foreach (var pase in tutorialInfo.Pases)
         {
-            ud.SectionrList.Clear();
+            pase.SectionrList.Clear();
             //각 단계에 속해있는 Orders
             List<TutorialOrder> tempOrders = new List<TutorialOrder>();
-            tempOrders.AddRange(ud.GetComponentsInChildren<TutorialOrder>(true));
+            tempOrders.AddRange(pase.GetComponentsInChildren<TutorialOrder>(true));
 
             //같은 단계에 포함된 Order들을 오더숫자 별로 정리후 List에 넣어줌
             var sec = new TutorialSection[FindListOrder(tempOrders) + 1];//Order번호 -1로 들어가기때문에 +1  
@@ -222,7 +222,7 @@ public class TutorialManager : MonoBehaviour
                     sec[tutorialOrder.Order].OrderList.Add(tutorialOrder);
                 }
             }
-            ud.SectionrList.AddRange(sec);
+            pase.SectionrList.AddRange(sec);
         }
     }
     int FindListOrder(List<TutorialOrder> tutorialOrders)

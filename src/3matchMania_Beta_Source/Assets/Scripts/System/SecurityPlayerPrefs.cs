@@ -22,11 +22,11 @@ public static class SecurityPlayerPrefs {
 
     #region boolean methods
 
-    static public bool SetBool(string key, bool boolArray)
+    static public bool SetBool(string key, bool value)
     {
         try
         {
-            PlayerPrefs.SetString(key, boolArray.ToString());
+            PlayerPrefs.SetString(key, value.ToString());
         }
         catch (Exception x)
         {
@@ -121,12 +121,12 @@ public static class SecurityPlayerPrefs {
 
     #region Int method
 
-    static public bool SetInt(string key, int intArray)
+    static public bool SetInt(string key, int value)
     {
         //We are using the TrySetter to handle the situation where we cannot store the playerPref
         try
         {
-            PlayerPrefs.SetString(key, intArray.ToString());
+            PlayerPrefs.SetString(key, value.ToString());
         }
         catch (Exception x)
         {
@@ -222,12 +222,12 @@ public static class SecurityPlayerPrefs {
 
     #region Long method
 
-    static public bool SetLong(string key, long longArray)
+    static public bool SetLong(string key, long value)
     {
         //We are using the TrySetter to handle the situation where we cannot store the playerPref
         try
         {
-            PlayerPrefs.SetString(key, longArray.ToString());
+            PlayerPrefs.SetString(key, value.ToString());
         }
         catch (Exception x)
         {
@@ -253,11 +253,11 @@ public static class SecurityPlayerPrefs {
 
     #region Float method
 
-    static public bool SetFloat(string key, float floatArray)
+    static public bool SetFloat(string key, float value)
     {
         try
         {
-            PlayerPrefs.SetString(key, floatArray.ToString());
+            PlayerPrefs.SetString(key, value.ToString());
         }
         catch (Exception x)
         {

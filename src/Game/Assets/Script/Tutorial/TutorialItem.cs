@@ -132,11 +132,11 @@ public class TutorialItem : MonoBehaviour
     }
     private void TimeBombInit(TutorialItemInfo info)
     {
-        var TimeBomb = GetComponentInChildren<TMPro.TextMeshPro>();
-        if (TimeBomb != null)
+        var timeBombText = GetComponentInChildren<TMPro.TextMeshPro>();
+        if (timeBombText != null)
         {
 
-            GetComponentInChildren<TMPro.TextMeshPro>().sortingOrder = info.SpriteOrder;
+            timeBombText.sortingOrder = info.SpriteOrder;
         }
     }
     //--------------------------------------------------------------------------|

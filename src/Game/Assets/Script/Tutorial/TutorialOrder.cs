@@ -57,17 +57,17 @@ public class TutorialOrder : MonoBehaviour
         {
             particle = ObjectPool.Instance.GetObject(TutorialManager.Instance.Particles[ParticleIndex - 1], transform);
             particle.SetActive(true);
-            var m_ParticleManager = particle.GetComponent<ParticleManager>();
-            var m_2DSpriteAnimation = particle.GetComponent<UI2DSpriteAnimation>();
+            var particleManager = particle.GetComponent<ParticleManager>();
+            var spriteAnimation = particle.GetComponent<UI2DSpriteAnimation>();
             m_TutorialLine = particle.GetComponent<TutorialExpansionEffect>();
-            if (m_ParticleManager != null)
+            if (particleManager != null)
             { 
-                m_ParticleManager.Play(transform.position, (int)Color - 1);
+                particleManager.Play(transform.position, (int)Color - 1);
             }
-            else if (m_2DSpriteAnimation != null)
+            else if (spriteAnimation != null)
             {
-                m_2DSpriteAnimation.transform.localPosition = Vector3.zero;
-                m_2DSpriteAnimation.Play();
+                spriteAnimation.transform.localPosition = Vector3.zero;
+                spriteAnimation.Play();
             }
             else if (m_TutorialLine != null)
             {

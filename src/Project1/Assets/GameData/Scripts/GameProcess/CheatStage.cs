@@ -93,13 +93,13 @@ public class CheatStage : MonoBehaviour {
                 }
             }
 
-            SSD test;
+            SSD ssd;
             int TotalStarCount = 0;
             for(int i = 1; i <= index; i++) {
-                test = GameManager.Instance.m_GameData.Dic_SSD[i];
-                test.BestScore = 9999;
-                test.BestStartCnt = 3;
-                GameManager.Instance.m_GameData.SSD_Save(i, test);
+                ssd = GameManager.Instance.m_GameData.Dic_SSD[i];
+                ssd.BestScore = 9999;
+                ssd.BestStartCnt = 3;
+                GameManager.Instance.m_GameData.SSD_Save(i, ssd);
                 TotalStarCount += 3;
             }
 
@@ -113,9 +113,9 @@ public class CheatStage : MonoBehaviour {
 
     public void OnClickReSet() {
         for(int i = 0; i < 600; i++) {
-            SSD test = GameManager.Instance.m_GameData.SSD_GetData(i + 1);
-            test.Init();
-            GameManager.Instance.m_GameData.SSD_Save(i + 1, test);
+            SSD ssd = GameManager.Instance.m_GameData.SSD_GetData(i + 1);
+            ssd.Init();
+            GameManager.Instance.m_GameData.SSD_Save(i + 1, ssd);
         }
 
         SecurityPlayerPrefs.SetBool("GamePalyFirst", true);
