@@ -139,7 +139,7 @@ public class StageItemManager : MonoBehaviour
 
                 if (motionPath[a].controlPoints[i].z == 0 && i < motionPath[a].controlPoints.Length - 1)//index가0일때/제일마지막때체크
                 {
-                    StageItem target = Instantiate(StageItem) as StageItem;
+                    StageItem target = Instantiate(StageItem);
                     target.theme                = a;
                     target.transform.parent     = part[a].transform;
                     

@@ -104,15 +104,15 @@ public class TutorialExpansionEffect : MonoBehaviour
     //-----------------programmer define------------------
     public void BrustEffect(Vector3 pos, ColorType color)
     {
-        ItemEffect item = m_ItemEffect = ObjectPool.Instance.GetObject<ItemEffect>(EffectManager.Instance.PF_DefaultEffect, this.transform);
-        item.BrustEffect(pos, color);
+        m_ItemEffect = ObjectPool.Instance.GetObject<ItemEffect>(EffectManager.Instance.PF_DefaultEffect, this.transform);
+        m_ItemEffect.BrustEffect(pos, color);
 
-        ParticleManager particle = m_ParticleManager = ObjectPool.Instance.GetObject<ParticleManager>(EffectManager.Instance.PF_DefaultPiece, this.transform);
-        particle.Play(pos, (int)color - 1, -2.0f);
+        m_ParticleManager = ObjectPool.Instance.GetObject<ParticleManager>(EffectManager.Instance.PF_DefaultPiece, this.transform);
+        m_ParticleManager.Play(pos, (int)color - 1, -2.0f);
     }
     public void BombItem(Vector3 pos)
     {
-        ParticleManager particle = m_ParticleManager = ObjectPool.Instance.GetObject<ParticleManager>(EffectManager.Instance.PF_CashItemEffect, this.transform);
-        particle.Play(pos, (int)ColorType.none, -2.0f);
+        m_ParticleManager = ObjectPool.Instance.GetObject<ParticleManager>(EffectManager.Instance.PF_CashItemEffect, this.transform);
+        m_ParticleManager.Play(pos, (int)ColorType.none, -2.0f);
     }
 }

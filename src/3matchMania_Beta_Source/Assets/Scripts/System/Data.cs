@@ -17,11 +17,7 @@ public class Data : ScriptableObject
 
     public static T LoadScriptableObject<T>(string path) where T : ScriptableObject
     {
-        var className = typeof(T);
-
-        T _loadedSo = Resources.Load<T>(path + "/" + className);
-
-        return _loadedSo;
+        return Resources.Load<T>(path + "/" + typeof(T));
     }
     #endregion
 }

@@ -42,9 +42,7 @@ public static class SecurityPlayerPrefs {
         {
             string fetch = PlayerPrefs.GetString(key);
 
-            bool result = System.Convert.ToBoolean(fetch);
-
-            return result;
+            return System.Convert.ToBoolean(fetch);
         }
 
         return false;
@@ -57,8 +55,7 @@ public static class SecurityPlayerPrefs {
             return GetBool(key);
         }
 
-        bool result = defaultValue;
-        return result;
+        return defaultValue;
     }
 
     static public bool SetBoolArray(string key, params bool[] boolArray)
@@ -92,11 +89,11 @@ public static class SecurityPlayerPrefs {
         //check if the Player pref exists
         if (PlayerPrefs.HasKey(key))
         {
-            string[] fetch = PlayerPrefs.GetString(key).ToString().Split("|"[0]);
+            string[] fetch = PlayerPrefs.GetString(key).Split("|"[0]);
             bool[] result = new bool[fetch.Length];
             for (int i = 0; i < fetch.Length; i++)
             {
-                result[i] = System.Convert.ToBoolean((fetch[i]));
+                result[i] = System.Convert.ToBoolean(fetch[i]);
             }
             return result;
         }
@@ -142,8 +139,7 @@ public static class SecurityPlayerPrefs {
         if (PlayerPrefs.HasKey(key))
         {
             string fetch = PlayerPrefs.GetString(key);
-            int result = System.Convert.ToInt32(fetch);
-            return result;
+            return System.Convert.ToInt32(fetch);
         }
         return 0;
     }
@@ -155,8 +151,7 @@ public static class SecurityPlayerPrefs {
         {
             return GetInt(key);
         }
-        int result = defaultValue;
-        return result;
+        return defaultValue;
     }
 
     static public bool SetIntArray(string key, params int[] intArray)
@@ -190,12 +185,12 @@ public static class SecurityPlayerPrefs {
         //check if the Player pref exists
         if (PlayerPrefs.HasKey(key))
         {
-            string[] fetch = PlayerPrefs.GetString(key).ToString().Split("|"[0]);
+            string[] fetch = PlayerPrefs.GetString(key).Split("|"[0]);
             int[] result = new int[fetch.Length];
 
             for (int i = 0; i < fetch.Length; i++)
             {
-                result[i] = System.Convert.ToInt32((fetch[i]));
+                result[i] = System.Convert.ToInt32(fetch[i]);
             }
             return result;
         }
@@ -243,8 +238,7 @@ public static class SecurityPlayerPrefs {
         if (PlayerPrefs.HasKey(key))
         {
             string fetch = PlayerPrefs.GetString(key);
-            long result = System.Convert.ToInt64(fetch);
-            return result;
+            return System.Convert.ToInt64(fetch);
         }
         return 0;
     }
@@ -273,8 +267,7 @@ public static class SecurityPlayerPrefs {
         if (PlayerPrefs.HasKey(key))
         {
             string fetch = PlayerPrefs.GetString(key);
-            float result = System.Convert.ToSingle(fetch);
-            return result;
+            return System.Convert.ToSingle(fetch);
         }
         return 0;
     }
@@ -285,8 +278,7 @@ public static class SecurityPlayerPrefs {
         {
             return GetFloat(key);
         }
-        float result = defaultValue;
-        return result;
+        return defaultValue;
     }
 
     static public bool SetFloatArray(string key, params float[] floatArray)
@@ -320,7 +312,7 @@ public static class SecurityPlayerPrefs {
         //check if the Player pref exists
         if (PlayerPrefs.HasKey(key))
         {
-            string[] fetch = PlayerPrefs.GetString(key).ToString().Split("|"[0]);
+            string[] fetch = PlayerPrefs.GetString(key).Split("|"[0]);
             float[] result = new float[fetch.Length];
             for (int i = 0; i < fetch.Length; i++)
             {

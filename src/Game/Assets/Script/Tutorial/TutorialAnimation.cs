@@ -83,7 +83,7 @@ public class TutorialAnimation : TutorialItem
         List_Animation_5 = new List<Sprite>(List_Animations[4]);
         List_Animation_6 = new List<Sprite>(List_Animations[5]);
         
-        if ((int)Color == 0 && List_KindSprite.Length == 1)
+        if (Color == ColorType.None && List_KindSprite.Length == 1)
         {
             SetSprite(0);
         }

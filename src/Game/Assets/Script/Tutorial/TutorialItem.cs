@@ -70,7 +70,7 @@ public class TutorialItem : MonoBehaviour
         List_KindSprite = sprites;
         if (sprites.Length > 2)
         {
-            if ((int)Color == 0)
+            if (Color == ColorType.None)
             {
                 Color = ColorType.RED;
             }
@@ -91,7 +91,7 @@ public class TutorialItem : MonoBehaviour
                 TutorialOrders[i].Color = color;
             }
         }
-        if ((int)color == 0 && List_KindSprite.Length == 1)
+        if (color == ColorType.None && List_KindSprite.Length == 1)
         {
             SetSprite(0);
         }
