@@ -41,20 +41,20 @@ public static partial class Scene
         match.PF_JamPanel = Prefab("JamPanel");
 
         Item[] prefabs = new Item[(int)ItemType.CondItem_Last];
-        prefabs[(int)ItemType.Normal] = ItemPrefab<NormalItem>("Normal", 6);
-        prefabs[(int)ItemType.Line_X] = ItemPrefab<LineXItem>("Line_X", 6);
-        prefabs[(int)ItemType.Line_Y] = ItemPrefab<LineYItem>("Line_Y", 6);
-        prefabs[(int)ItemType.Line_C] = ItemPrefab<LineCItem>("Line_C", 6);
+        prefabs[(int)ItemType.Normal] = ItemPrefab<NormalItem>("Normal", MatchDefine.MaxColor);
+        prefabs[(int)ItemType.Line_X] = ItemPrefab<LineXItem>("Line_X", MatchDefine.MaxColor);
+        prefabs[(int)ItemType.Line_Y] = ItemPrefab<LineYItem>("Line_Y", MatchDefine.MaxColor);
+        prefabs[(int)ItemType.Line_C] = ItemPrefab<LineCItem>("Line_C", MatchDefine.MaxColor);
         RainbowItem rainbow = ItemPrefab<RainbowItem>("Rainbow", 2);
         rainbow.SphereAnimation = Make<Animator>("Sphere", rainbow.transform);
         rainbow.Rotate = Make<Rotate>("Rotate", rainbow.transform);
         prefabs[(int)ItemType.Rainbow] = rainbow;
-        prefabs[(int)ItemType.Key] = ItemPrefab<KeyItem>("Key", 6);
-        prefabs[(int)ItemType.Mystery] = ItemPrefab<MysteryItem>("Mystery", 6);
+        prefabs[(int)ItemType.Key] = ItemPrefab<KeyItem>("Key", MatchDefine.MaxColor);
+        prefabs[(int)ItemType.Mystery] = ItemPrefab<MysteryItem>("Mystery", MatchDefine.MaxColor);
         SpiralItem spiral = ItemPrefab<SpiralItem>("Spiral", 0);
         spiral.ArountBrust = true;
         prefabs[(int)ItemType.None] = spiral;
-        TimeBombItem bomb = ItemPrefab<TimeBombItem>("TimeBomb", 6);
+        TimeBombItem bomb = ItemPrefab<TimeBombItem>("TimeBomb", MatchDefine.MaxColor);
         bomb.m_TextMesh = Make<TMPro.TextMeshPro>("Count", bomb.transform);
         bomb.BurstEffect = Make("BurstEffect", bomb.transform);
         prefabs[(int)ItemType.TimeBomb] = bomb;
@@ -65,10 +65,10 @@ public static partial class Scene
         EffectManager effect = Make<EffectManager>("EffectManager", m);
         ItemEffect itemEffect = Prefab("DefaultEffect").AddComponent<ItemEffect>();
         itemEffect.m_SpriteRender = itemEffect.gameObject.AddComponent<SpriteRenderer>();
-        itemEffect.m_Sprites = new Sprite[6];
+        itemEffect.m_Sprites = new Sprite[MatchDefine.MaxColor];
         effect.PF_DefaultEffect = itemEffect.gameObject;
-        effect.PF_DefaultPiece = ParticlePrefab("DefaultPiece", 6);
-        effect.PF_CashItemEffect = ParticlePrefab("CashItemEffect", 6);
+        effect.PF_DefaultPiece = ParticlePrefab("DefaultPiece", MatchDefine.MaxColor);
+        effect.PF_CashItemEffect = ParticlePrefab("CashItemEffect", MatchDefine.MaxColor);
         LineEffect line = Prefab("LineEffect").AddComponent<LineEffect>();
         line.m_LineX = Make("LineX", line.transform);
         line.m_LineY = Make("LineY", line.transform);
@@ -97,8 +97,8 @@ public static partial class Scene
     // sprite lists of each colour, its sprite animation (stopped) and the touch effect shown when full
     static JellyMon JellyMonPrefab()
     {
-        JellyMon jelly = ItemPrefab<JellyMon>("JellyMon", 6);
-        jelly.List_FullEatSprite = Sprites("JellyMonFull", 6);
+        JellyMon jelly = ItemPrefab<JellyMon>("JellyMon", MatchDefine.MaxColor);
+        jelly.List_FullEatSprite = Sprites("JellyMonFull", MatchDefine.MaxColor);
         jelly.List_EatSprite_1 = Sprites("JellyMonEat1", 3);
         jelly.List_EatSprite_2 = Sprites("JellyMonEat2", 3);
         jelly.List_EatSprite_3 = Sprites("JellyMonEat3", 3);

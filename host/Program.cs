@@ -175,7 +175,7 @@ public static partial class Scene
                     // the rest of the line, without surrounding quotes, e.g. "Button 1"
                     string text = string.Join(" ", words, 3, words.Length - 3).Trim('"');
                     GameObject arg = GameObject.Find(text);
-                    target.SendMessage(words[2], arg != null ? (object)arg : text);
+                    target.SendMessage(words[2], arg != null ? arg : text);
                 }
                 else
                 {

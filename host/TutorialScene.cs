@@ -92,7 +92,7 @@ public static partial class Scene
         touch.loop = false;
         touch.framesPerSecond = 4;
         tm.Particles.Add(touch.gameObject);
-        tm.Particles.Add(ParticlePrefab("Sparkle", 6));
+        tm.Particles.Add(ParticlePrefab("Sparkle", MatchDefine.MaxColor));
         TutorialExpansionEffect burst = Make<TutorialExpansionEffect>("BurstEffect", prefabs);
         burst.isNormal = true;
         tm.Particles.Add(burst.gameObject);

@@ -91,7 +91,7 @@ public class MatchTests
         Board bd = match.GetBoard(3, 4);
         bd.ItemDestroy();
         bd.GenItem(ItemType.Line_X, ColorType.RED);
-        Item[] row = Enumerable.Range(0, 9).Select(x => At(x, 4)).ToArray();
+        Item[] row = Enumerable.Range(0, MatchDefine.MaxX).Select(x => At(x, 4)).ToArray();
         Touch(4, 4);
         Touch(5, 4);            // the red line item is in the match: its row bursts
         Assert.All(row, item => Assert.False(item.gameObject.activeSelf));

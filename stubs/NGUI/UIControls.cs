@@ -25,7 +25,7 @@ public class UIProgressBar : MonoBehaviour
     public float value
     {
         get { return m_Value; }
-        set { m_Value = value < 0f ? 0f : (value > 1f ? 1f : value); }
+        set { m_Value = Mathf.Clamp01(value); }
     }
 }
 

@@ -27,7 +27,7 @@ public abstract class UIBasicSprite : UIWidget
     public float fillAmount
     {
         get { return m_FillAmount; }
-        set { m_FillAmount = value < 0f ? 0f : (value > 1f ? 1f : value); }
+        set { m_FillAmount = Mathf.Clamp01(value); }
     }
 }
 

@@ -117,16 +117,15 @@ namespace UnityEngine
                 return true;
             if (t.IsValueType)
             {
-                object copy = v;
                 foreach (FieldInfo f in Fields(t, null))
                 {
                     if (f.FieldType.IsPrimitive || f.FieldType.IsEnum)
                         continue;
                     object fv;
-                    if (TryClone(f.GetValue(copy), map, out fv))
-                        f.SetValue(copy, fv);
+                    if (TryClone(f.GetValue(v), map, out fv))
+                        f.SetValue(v, fv);
                 }
-                result = copy;
+                result = v;
                 return true;
             }
             object done;

@@ -149,9 +149,8 @@ namespace UnityEngine
         internal static void Save()
         {
             string path = FilePath;
-            Store data = Data;
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, JsonConvert.SerializeObject(data, Formatting.Indented));
+            File.WriteAllText(path, JsonConvert.SerializeObject(Data, Formatting.Indented));
         }
     }
 
@@ -177,7 +176,7 @@ namespace UnityEngine
         public string text { get { return m_Text; } }
     }
 
-    // loads data files from <Folder>/<path>.json or .txt
+    // loads data files from <Folder>/<path> with .json, .txt, .bytes, .wav or no extension
     public sealed class Resources
     {
         public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
