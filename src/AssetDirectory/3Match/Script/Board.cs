@@ -69,7 +69,7 @@ public class Board : MonoBehaviour
         MatchManager.Instance.CreateItem(this, type, color);
     }
 
-    // same-coloured items in a row from the next board on in that direction; the flag is set when one stands on jam
+    // same-coloured items in a row from the next board on in that direction; isJamExistence is set when one stands on jam
     public int FindMatches_Dir_Recursive(ColorType color, SQR_DIR dir, ref bool isJamExistence, int count)
     {
         Board next = this[dir];
