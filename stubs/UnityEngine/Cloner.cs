@@ -125,7 +125,6 @@ namespace UnityEngine
                     if (TryClone(f.GetValue(v), map, out fv))
                         f.SetValue(v, fv);
                 }
-                result = v;
                 return true;
             }
             object done;
